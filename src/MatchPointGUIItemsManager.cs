@@ -1,0 +1,81 @@
+using UnityEngine;
+using System;
+using Norronor;
+
+public class MatchPointGUIItemsManager : GUIItemsManager {
+
+	private GUIItemsManager _manager;
+	public float _fDelayTime;
+	
+	private bool mbpause;
+	private float startTime;
+
+	void Awake()
+	{
+		SoundManager1.instance._MainScreenManager.DisableInput();
+		EventManager.Pause += new EventManager.GameEvent(Pause);
+		EventManager.Resume += new EventManager.GameEvent(Resume);
+		SoundManager1.instance._BDisable = false;
+	}
+	void Start()
+	{
+		Init();
+	}
+	public override void OnSelectedEvent(GUIItem item) 
+	{
+		if(meState == eGUI_ITEMS_MANAGER_STATE.Settled) 
+		{
+		
+		}
+	}
+	public override void OnEntryAnimationCompleted()
+	{
+		startTime = 0f;
+		mbpause = true;
+	
+	}
+	public override void OnExitAnimationCompleted()
+	{
+		SoundManager1.instance._MainScreenManager.EnableInput();
+		SoundManager1.instance._BDisable = true;
+	}
+	void Update()
+	{
+		if (mbpause)
+		{		
+			startTime += Time.deltaTime;
+			if (startTime >=  _fDelayTime)
+			{
+				// Clear the flag first so closeScreen runs only once.
+				mbpause = false;
+				closeScreen();	
+			}
+		}
+	}
+	void Pause()
+	{
+		// Disabling stops Update, so the delay timer freezes while the game is paused.
+		this.enabled = false;
+	}
+	void Resume()
+	{
+		this.enabled = true;
+	}
+	void closeScreen()
+	{
+		_manager = this.GetComponent<MatchPointGUIItemsManager>();
+		_manager.onExitCompleteCallBack = new actionComplete(managerExitCallBack);
+		_manager.State = eGUI_ITEMS_MANAGER_STATE.Exiting;
+		
+	}
+	void managerExitCallBack()
+	{
+		SharedScreenManagerHandler.Instance.SetActiveScreenManagerGroup(new string[] {"mainManager"});
+		ScoreManager.instance.ballgenerationHandler();
+		// Unsubscribe before Destroy so later Pause or Resume events never reach a destroyed
+		// object; a new delegate with the same target and method removes the earlier one.
+		EventManager.Pause -= new EventManager.GameEvent(Pause);
+		EventManager.Resume -= new EventManager.GameEvent(Resume);
+		UnityEngine.Object.Destroy(gameObject);
+	}
+}

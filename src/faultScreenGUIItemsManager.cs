@@ -1,0 +1,75 @@
+using UnityEngine;
+
+
+public class faultScreenGUIItemsManager : GUIItemsManager 
+{
+
+	private GUIItemsManager _manager;
+	public float _fDelayTime;
+	private bool mbpause;
+	private float startTime;
+	
+	/// <summary>
+	/// Unlike the other pop-ups, this one subscribes in Start and never turns off input to the main
+	/// screen.
+	/// </summary>
+	void Start () 
+	{
+		Init ();
+		EventManager.Pause += Pause;
+		EventManager.Resume += Resume;
+	}
+	
+	public override void OnSelectedEvent(GUIItem item)
+	{
+		if(meState == eGUI_ITEMS_MANAGER_STATE.Settled)
+		{
+		}
+	}
+
+	public override void OnEntryAnimationCompleted()
+	{
+		startTime=0.0f;
+		mbpause=true;
+	}
+
+	void Update(){
+		if(mbpause)
+		{
+			startTime+=Time.deltaTime;
+			if(startTime>=_fDelayTime)
+			{
+				// Cleared first so the exit is requested only once.
+				mbpause=false;
+				closeScreen();
+			}
+		}
+	}
+
+	void Pause()
+	{
+		this.enabled = false;
+	}
+	
+	void Resume()
+	{
+		this.enabled = true;
+	}
+
+	private void closeScreen()
+		{
+			_manager = GetComponent<faultScreenGUIItemsManager>();
+			_manager.onExitCompleteCallBack = managerExitCallBack;
+			_manager.State = eGUI_ITEMS_MANAGER_STATE.Exiting;
+		}	
+		private void managerExitCallBack()
+		{
+			string[] _loadGUIItemGroup = {"mainManager"};
+			SharedScreenManagerHandler.Instance.SetActiveScreenManagerGroup(_loadGUIItemGroup);
+			ScoreManager.instance.ballgenerationHandler();
+			// Unsubscribe before Destroy so pause events never reach a destroyed object.
+			EventManager.Pause -= Pause;
+			EventManager.Resume -= Resume;
+			Destroy(gameObject);	
+		}
+}
