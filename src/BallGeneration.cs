@@ -98,7 +98,7 @@ public class BallGeneration : MonoBehaviour
                 _iaiServeCount++;
                 ball = GenerateBall(ballPrefab);
                 AIController.instance.aiServe(ball);
-                if (_iaiServeCount == 1)
+                if (_iaiServeCount >= 1)
                 {
                     _iplayerServeCount = 0;
                 }

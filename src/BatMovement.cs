@@ -340,12 +340,12 @@ public class BatMovement : MonoBehaviour {
                 {
                     appliedDir = new Vector3(2.5f, appliedDir.y, appliedDir.z);
                 }
+                swingValue = mVdirfinalPos.x - mVdirintialPos.x;
                 hit();
                 // The lists are cleared after hit(), which reads appliedForce and appliedDir but
                 // not the lists themselves.
                 inputPos.Clear();
                 inputTime.Clear();
-                swingValue = mVdirfinalPos.x - mVdirintialPos.x;
             }
 		}
 	}

@@ -140,7 +140,7 @@ public class GameAreaGUIItemManager : GUIItemsManager {
         }
 		else if (Input.GetKeyDown(KeyCode.Space) && meState == eGUI_ITEMS_MANAGER_STATE.Settled)
         {
-            _screenManager.userdata = "PauseScreenGamePlay";
+            _screenManager.userdata = "GameAreaScreen";
 			// Space restarts the match. The state becomes Reamatch before the loading screen is
 			// requested and persistent objects are removed.
 			GameManager.instance.gameModeState(GameManager.gameState.Reamatch);

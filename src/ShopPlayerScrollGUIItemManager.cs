@@ -124,7 +124,7 @@ public class ShopPlayerScrollGUIItemManager : ScrollAndPaging {
 		{
 			// A purchase goes straight to active, skipping purchased. For example, 2000 coins
 			// minus a cost of 1500 leaves 500.
-			if(playerScript.instance.Paddle[i].batStatusType==playerScript.PaddleProperties.batStatus.notPurchased && playerScript.instance.TotalCoin>=playerScript.instance.Paddle[i]._Cost)
+			if(playerScript.instance.Paddle[i].batStatusType==playerScript.PaddleProperties.batStatus.locked && playerScript.instance.TotalCoin>=playerScript.instance.Paddle[i]._Cost)
 			{
 				// Only the button labels change here. The paddles' statuses are left to
 				// activatePaddle.
@@ -145,7 +145,7 @@ public class ShopPlayerScrollGUIItemManager : ScrollAndPaging {
 			}
 		} else
 		{
-			if(playerScript.instance.Paddle[i].batStatusType==playerScript.PaddleProperties.batStatus.notPurchased )
+			if(playerScript.instance.Paddle[i].batStatusType==playerScript.PaddleProperties.batStatus.locked )
 			{
 				if(playerScript.instance.TotalCoin>=playerScript.instance.Paddle[i]._Cost)
 				{
@@ -195,9 +195,10 @@ public class ShopPlayerScrollGUIItemManager : ScrollAndPaging {
 		
 
 		
-		// These checks run for every build type, after the branch above, and read the status as
-		// that branch left it.
-		if(playerScript.instance.Paddle[i].batStatusType==playerScript.PaddleProperties.batStatus.notPurchased ) 
+		// In the Custom builds these checks follow the branch above and read the status as that
+		// branch left it; the other builds were handled in full by their own branch.
+		if(ExternalInterfaceHandler.Instance.BuildType == eEXTERNAL_Build_Type.Custom || ExternalInterfaceHandler.Instance.BuildType == eEXTERNAL_Build_Type.CustomWithQuit)
+		if(playerScript.instance.Paddle[i].batStatusType==playerScript.PaddleProperties.batStatus.locked ) 
 		{
 			if(playerScript.instance.TotalCoin>=playerScript.instance.Paddle[i]._Cost)
 			{

@@ -72,7 +72,7 @@ public class playerScript : MonoBehaviour {
             _dataSaveDevice.saveIntDataInDevice("selectedPaddleIndex", _selectedPaddleIndex);
             _dataSaveDevice.saveIntDataInDevice("mifirstpurchase", 0);
             _dataSaveDevice.saveIntDataInDevice("miallPurchase", 0);
-            _dataSaveDevice.saveIntDataInDevice("isAdsRemoved", 0);
+            _dataSaveDevice.saveIntDataInDevice("isADSRemoved", 0);
             for (int i = 0; i < Paddle.Length; i++)
             {
                 if (Paddle[i].batStatusType == PaddleProperties.batStatus.purchased) {

@@ -104,6 +104,10 @@ public class shopStadiumScrollGUIItemsManager : ScrollAndPaging {
 			}
 			else if(item.name=="BuyButton60000Coin")
 	  	{
+				GameManager.instance.InAppCalling(6);
+		}
+			else if(item.name=="BuyButton75000Coin")
+	  	{
 				GameManager.instance.InAppCalling(5);
 		}
 		else if(item.name=="BackButtonBuyCoin")
