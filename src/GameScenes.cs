@@ -83,7 +83,7 @@ public static class GameScenes
 		gameManager._popUpScreenManager = popUp;
 		gameManager._gPlayerPaddle = match.paddle;
 		gameManager.shopStadium2CoinReq = 1500;
-		gameManager._sliderSpeedvalue = 1f;
+		gameManager._sliderSpeedvalue = GameScreens.SliderStartX;
 		gameManager.SliderValue = 0.5f;
 
 		SoundManager1 sounds = New("SoundManager1", typeof(AudioSource), typeof(SoundManager1)).GetComponent<SoundManager1>();

@@ -41,13 +41,14 @@ public class GameScenesMatch
 		Kinematic(paddle);
 		Trigger(paddle, PaddleSize);
 		Mesh(paddle.transform, "PaddleMesh", "PlayerPaddle");
-		mScene.Add(paddle);
+		// Not woken with the scene: the match screen shows it (playerScript.setPaddlePos), the
+		// result screens and the shop hide it.
 
 		playerScript player = Profile(paddle.GetComponent<BatMovement>());
 		BatMovement bat = paddle.GetComponent<BatMovement>();
 		bat.userControlLayer = 1 << GameScenes.UserControlLayer;
 		bat.speed = 1f;
-		bat._fhighestHightReachedServe = 0.3f;
+		bat._fhighestHightReachedServe = 0.4f;
 		bat._fbatInitialYPos = PaddleHeight;
 		bat._fbatfinalYPos = PaddleHeight;
 		bat._fPositionDiffBallPaddle = -0.15f;
@@ -190,6 +191,8 @@ public class GameScenesMatch
 			// speed cut-off the opponent slows down and misses, so a long rally wears it out (the
 			// first challenger after about five shots). Each point restores it, a little lower.
 			p.staminaReducingFactor = 100f - 20f * i;
+			// A flat serve: aiServe's speed is worked out for this angle upwards but it aims the ball
+			// this angle downwards, so only 0 lands on dropBallPositionServePos1/2.
 			p.throwAngleServe = 0f;
 			p._fTotalStamina = p.maxReachedSpeed + 2.5f + 1.5f * i;
 			// The first challenger always meets the ball at the middle of its arc: a steady opponent.

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Shows the player's coin total in coinText where the screen has one, and on the match screen
-/// (isExhibitionText) the player's and the opponent's names.
+/// Shows the player's coin total in coinText where the screen has one and saves it, and on the
+/// match screen (isExhibitionText) the player's and the opponent's names.
 /// </summary>
 public class TextManager : MonoBehaviour {
 
@@ -32,6 +32,7 @@ public class TextManager : MonoBehaviour {
 		{
 			coinText.text = playerScript.instance.TotalCoin.ToString();
 		}
+		playerScript.instance.savingCoinValue();
 		if (isExhibitionText)
 		{
 			if (playerNameText != null)

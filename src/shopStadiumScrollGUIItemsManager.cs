@@ -51,6 +51,7 @@ public class shopStadiumScrollGUIItemsManager : ScrollAndPaging {
 									if(playerScript.instance.TotalCoin>=GameManager.instance.shopStadium2CoinReq)
 									{
 									playerScript.instance.TotalCoin-=GameManager.instance.shopStadium2CoinReq;
+									TextManager.instance.scoreUpdation();
 									SelecteButtonStadium2.SetActive(true);
 									BuyButtonStadium2.SetActive(false);
 								}
