@@ -49,6 +49,7 @@ public static class GameScenes
 		// Sound first: SoundManagerImplementation finds these two by name when it first wakes.
 		GameObject musicBox = New("MusicBox", typeof(AudioSource), typeof(MusicPlayer));
 		GameObject sfxBox = New("SoundFXBox", typeof(AudioSource), typeof(SoundPlayer));
+		musicBox.GetComponent<AudioSource>().loop = true;
 		scene.Add(musicBox);
 		scene.Add(sfxBox);
 

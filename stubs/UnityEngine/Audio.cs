@@ -9,17 +9,11 @@ namespace UnityEngine
         public float length = 1f;
     }
 
-    public class AudioListener : Behaviour
-    {
-        public static float volume { get; set; } = 1f;
-        public static bool pause { get; set; }
-    }
-
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
         public float volume = 1f, pitch = 1f;
-        public bool loop, mute;
+        public bool loop;
         public bool playOnAwake = true;
         [NonSerialized] bool playing;
         [NonSerialized] float startTime;
@@ -29,7 +23,6 @@ namespace UnityEngine
         internal static void Print(AudioClip c) { if (c) Engine.Out.WriteLine("[sound] " + c.name); }
 
         public bool isPlaying => playing && clip && (loop || (Time.time - startTime) * Math.Abs(pitch) < clip.length);
-        public float time { get => playing ? Time.time - startTime : 0f; set => startTime = Time.time - value; }
         public void Play()
         {
             if (!clip) return;
@@ -37,14 +30,9 @@ namespace UnityEngine
             startTime = Time.time;
             Print(clip);
         }
-        public void Play(ulong delay) => Play();
-        public void PlayDelayed(float delay) => Play();
         public void Stop() => playing = false;
         public void Pause() => playing = false;
-        public void UnPause() { if (clip) playing = true; }
         public void PlayOneShot(AudioClip c) => Print(c);
-        public void PlayOneShot(AudioClip c, float volumeScale) => Print(c);
-        public static void PlayClipAtPoint(AudioClip c, Vector3 position) => Print(c);
         public static void PlayClipAtPoint(AudioClip c, Vector3 position, float volume) => Print(c);
     }
 }

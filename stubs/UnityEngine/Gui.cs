@@ -4,9 +4,7 @@ using System;
 namespace UnityEngine
 {
     public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-    public enum TextAlignment { Left, Center, Right }
-    public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
-    public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
+    public enum TextAlignment { Left, Center }
 
     public abstract class GUIElement : Behaviour
     {
@@ -21,7 +19,6 @@ namespace UnityEngine
         public Texture texture;
         public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
         public Rect pixelInset;
-        public int border;
         // rect = (position.x * 960 + pixelInset.x, position.y * 640 + pixelInset.y, pixelInset.width, pixelInset.height)
         public override Rect GetScreenRect(Camera camera = null)
         {
@@ -36,11 +33,9 @@ namespace UnityEngine
         public Vector2 pixelOffset;
         public Font font;
         public int fontSize;
-        public FontStyle fontStyle;
         public TextAnchor anchor = TextAnchor.UpperLeft;
         public TextAlignment alignment = TextAlignment.Left;
-        public float lineSpacing = 1f, tabSize = 4f;
-        public bool richText = true;
+        public float lineSpacing = 1f;
         Material mat;
         [NonSerialized] bool instanced;
 
@@ -54,7 +49,6 @@ namespace UnityEngine
             }
             set { mat = value; instanced = true; }
         }
-        public Color color { get => material.color; set => material.color = value; }
 
         // Estimated size: 0.6 em per character, one line per '\n'; placed by anchor at position + pixelOffset.
         public override Rect GetScreenRect(Camera camera = null)
@@ -73,27 +67,11 @@ namespace UnityEngine
         }
     }
 
-    public class GUIStyleState
-    {
-        public Color textColor = Color.white;
-        public Texture2D background;
-    }
-
     public class GUIStyle
     {
         public Font font;
-        public int fontSize;
-        public FontStyle fontStyle;
-        public TextAnchor alignment;
-        public bool wordWrap;
         public string name = "";
-        public GUIStyleState normal = new GUIStyleState(), hover = new GUIStyleState(), active = new GUIStyleState(), focused = new GUIStyleState();
         public GUIStyle() { }
-        public GUIStyle(GUIStyle other)
-        {
-            font = other.font; fontSize = other.fontSize; fontStyle = other.fontStyle; alignment = other.alignment; wordWrap = other.wordWrap; name = other.name;
-        }
-        public static GUIStyle none => new GUIStyle();
     }
 
     public class GUISkin : Object
@@ -101,9 +79,6 @@ namespace UnityEngine
         public Font font;
         public GUIStyle label = new GUIStyle { name = "label" };
         public GUIStyle textField = new GUIStyle { name = "textfield" };
-        public GUIStyle button = new GUIStyle { name = "button" };
-        public GUIStyle box = new GUIStyle { name = "box" };
-        public GUIStyle textArea = new GUIStyle { name = "textarea" };
     }
 
     /// <summary>Immediate-mode GUI called from OnGUI. Rects are in GUI space: (0,0) top left, y down.</summary>
@@ -112,30 +87,10 @@ namespace UnityEngine
         static GUISkin defaultSkin = new GUISkin { name = "Default" };
         static GUISkin current;
         public static GUISkin skin { get => current ? current : defaultSkin; set => current = value; }
-        public static Color color { get; set; } = Color.white;
-        public static Color backgroundColor { get; set; } = Color.white;
-        public static Color contentColor { get; set; } = Color.white;
         public static bool enabled { get; set; } = true;
-        public static int depth { get; set; }
         public static bool changed { get; set; }
 
-        static bool MouseIn(Rect r)
-        {
-            Vector3 m = Input.mousePosition;
-            return r.Contains(new Vector2(m.x, Screen.height - m.y));
-        }
-
         public static void DrawTexture(Rect position, Texture image) { }
-        public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend = true, float imageAspect = 0f) { }
-        public static void Label(Rect position, string text) { }
-        public static void Label(Rect position, string text, GUIStyle style) { }
-        public static void Label(Rect position, Texture image) { }
-        public static void Box(Rect position, string text) { }
-        public static void Box(Rect position, string text, GUIStyle style) { }
-        public static bool Button(Rect position, string text) => enabled && Input.GetMouseButtonUp(0) && MouseIn(position);
-        public static bool Button(Rect position, string text, GUIStyle style) => Button(position, text);
-        public static bool Button(Rect position, Texture image) => Button(position, "");
-        public static bool Button(Rect position, Texture image, GUIStyle style) => Button(position, "");
 
         /// <summary>Returns text with the text typed this frame appended (backspace '\b' deletes), cut to maxLength.</summary>
         public static string TextField(Rect position, string text, int maxLength)
@@ -152,8 +107,5 @@ namespace UnityEngine
             changed = true;
             return sb.ToString();
         }
-        public static string TextField(Rect position, string text) => TextField(position, text, -1);
-        public static string TextField(Rect position, string text, GUIStyle style) => TextField(position, text, -1);
-        public static string TextField(Rect position, string text, int maxLength, GUIStyle style) => TextField(position, text, maxLength);
     }
 }

@@ -19,22 +19,9 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int button) => button >= 0 && button < 3 && down[button];
         public static bool GetMouseButtonUp(int button) => button >= 0 && button < 3 && up[button];
         public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
-        public static bool GetKey(KeyCode key) => keysDown.Contains(key);
-        public static bool GetKeyUp(KeyCode key) => false;
-        public static bool GetKeyDown(string name) => Enum.TryParse(name, true, out KeyCode k) && GetKeyDown(k);
-        public static bool GetKey(string name) => GetKeyDown(name);
-        public static bool anyKeyDown => keysDown.Count > 0 || down.Any(b => b);
-        public static bool anyKey => keysDown.Count > 0 || held.Any(b => b);
-        public static string inputString => typed;
-        public static bool multiTouchEnabled { get; set; }
-        public static int touchCount => 0;
 
         /// <summary>"Mouse X"/"Mouse Y": the pointer's move this frame in pixels times 0.1 (0 when it didn't move).</summary>
         public static float GetAxis(string axis) => axis == "Mouse X" ? mouseDelta.x * 0.1f : axis == "Mouse Y" ? mouseDelta.y * 0.1f : 0f;
-        public static float GetAxisRaw(string axis) => GetAxis(axis);
-        public static bool GetButton(string name) => name == "Fire1" && held[0];
-        public static bool GetButtonDown(string name) => name == "Fire1" && down[0];
-        public static bool GetButtonUp(string name) => name == "Fire1" && up[0];
 
         // ---- simulation (stand-in addition): takes effect in the next frame, cleared after it ----
         public static void SetMousePosition(float x, float y)

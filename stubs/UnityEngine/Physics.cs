@@ -8,9 +8,7 @@ namespace UnityEngine
     public class PhysicMaterial : Object
     {
         public float bounciness;
-        public float dynamicFriction = 0.6f, staticFriction = 0.6f;
         public PhysicMaterial() { }
-        public PhysicMaterial(string name) { this.name = name; }
     }
 
     public class Rigidbody : Component
@@ -20,25 +18,10 @@ namespace UnityEngine
         public bool useGravity = true;
         public bool isKinematic;
         public bool detectCollisions = true;
-        public float mass = 1f, drag, angularDrag = 0.05f;
+        public float drag;
 
         public Vector3 position { get => transform.position; set => transform.position = value; }
         public Quaternion rotation { get => transform.rotation; set => transform.rotation = value; }
-        public void MovePosition(Vector3 p) => transform.position = p;
-        public void MoveRotation(Quaternion r) => transform.rotation = r;
-        public void AddForce(Vector3 f, ForceMode mode = ForceMode.Force) => velocity += Change(f, mode);
-        public void AddForce(float x, float y, float z, ForceMode mode = ForceMode.Force) => AddForce(new Vector3(x, y, z), mode);
-        public void AddTorque(Vector3 t, ForceMode mode = ForceMode.Force) => angularVelocity += Change(t, mode);
-        Vector3 Change(Vector3 f, ForceMode mode) => mode switch
-        {
-            ForceMode.Force => f / mass * Time.fixedDeltaTime,
-            ForceMode.Acceleration => f * Time.fixedDeltaTime,
-            ForceMode.Impulse => f / mass,
-            _ => f,
-        };
-        public void Sleep() { velocity = Vector3.zero; angularVelocity = Vector3.zero; }
-        public void WakeUp() { }
-        public bool IsSleeping() => false;
     }
 
     public abstract class Collider : Component
@@ -47,7 +30,6 @@ namespace UnityEngine
         public bool isTrigger;
         PhysicMaterial mat;
         public PhysicMaterial material { get => mat; set => mat = value; }
-        public PhysicMaterial sharedMaterial { get => mat; set => mat = value; }
         public Rigidbody attachedRigidbody
         {
             get { for (var t = transform; t != null; t = t.parent) { var rb = t.GetComponent<Rigidbody>(); if (rb != null) return rb; } return null; }
@@ -55,8 +37,6 @@ namespace UnityEngine
         internal abstract Vector3 LocalCenter { get; }
         internal Vector3 WorldCenter => transform.TransformPoint(LocalCenter);
         internal abstract Vector3 HalfExtents { get; }
-        public Bounds bounds => new Bounds(WorldCenter, HalfExtents * 2f);
-        public Vector3 ClosestPoint(Vector3 p) => bounds.ClosestPoint(p);
         internal bool Live => !destroyed && enabled && gameObject.activeInHierarchy;
     }
 
@@ -91,13 +71,9 @@ namespace UnityEngine
     public class Collision
     {
         public Collider collider { get; internal set; }
-        public Rigidbody rigidbody => collider ? collider.attachedRigidbody : null;
         public GameObject gameObject => collider ? collider.gameObject : null;
-        public Transform transform => collider ? collider.transform : null;
         public Vector3 relativeVelocity { get; internal set; }
         public ContactPoint[] contacts { get; internal set; } = new ContactPoint[0];
-        public int contactCount => contacts.Length;
-        public ContactPoint GetContact(int i) => contacts[i];
     }
 
     public struct RaycastHit
@@ -106,8 +82,6 @@ namespace UnityEngine
         public Vector3 normal { get; set; }
         public float distance { get; set; }
         public Collider collider { get; internal set; }
-        public Transform transform => collider ? collider.transform : null;
-        public Rigidbody rigidbody => collider ? collider.attachedRigidbody : null;
     }
 
     public static class Physics
@@ -117,7 +91,6 @@ namespace UnityEngine
         public static float bounceThreshold = 0.5f;
         public const int IgnoreRaycastLayer = 4;
         public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
-        public const int AllLayers = ~0;
         const float MaxStep = 0.01f, Skin = 1e-4f, TeleportDistance = 0.5f;
 
         static Dictionary<Collider, Vector3> lastCenters = new Dictionary<Collider, Vector3>();
@@ -132,10 +105,6 @@ namespace UnityEngine
         }
 
         static (Collider, Collider) Key(Collider a, Collider b) => a.GetInstanceID() < b.GetInstanceID() ? (a, b) : (b, a);
-        public static void IgnoreCollision(Collider a, Collider b, bool ignore = true)
-        {
-            if (ignore) ignored.Add(Key(a, b)); else ignored.Remove(Key(a, b));
-        }
 
         static List<Collider> LiveColliders()
         {
@@ -222,13 +191,6 @@ namespace UnityEngine
                     }
                 }
 
-            foreach (var key in contacts)
-                if (!touching.Contains(key) && key.Item1.Live && key.Item2.Live)
-                {
-                    bool trig = key.Item1.isTrigger || key.Item2.isTrigger;
-                    Send(key.Item1, key.Item2, trig ? "OnTriggerExit" : "OnCollisionExit", null, Vector3.zero, Vector3.zero);
-                    Send(key.Item2, key.Item1, trig ? "OnTriggerExit" : "OnCollisionExit", null, Vector3.zero, Vector3.zero);
-                }
             contacts = touching;
             lastCenters = new Dictionary<Collider, Vector3>();
             foreach (var c in cols) if (c.Live) lastCenters[c] = c.WorldCenter;
@@ -332,19 +294,6 @@ namespace UnityEngine
                 }
             }
             return any;
-        }
-        public static bool Raycast(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) => Raycast(ray, out _, maxDistance, layerMask);
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) =>
-            Raycast(new Ray(origin, direction), out hit, maxDistance, layerMask);
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) =>
-            Raycast(new Ray(origin, direction), out _, maxDistance, layerMask);
-        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
-        {
-            var hits = new List<RaycastHit>();
-            foreach (var c in LiveColliders())
-                if ((layerMask & (1 << c.gameObject.layer)) != 0 && RayShape(ray, c, out float dist, out Vector3 normal) && dist <= maxDistance)
-                    hits.Add(new RaycastHit { point = ray.GetPoint(dist), normal = normal, distance = dist, collider = c });
-            return hits.OrderBy(h => h.distance).ToArray();
         }
 
         static bool RayShape(Ray ray, Collider c, out float dist, out Vector3 normal)
