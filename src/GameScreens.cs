@@ -12,15 +12,16 @@ public static class GameScreens
 	// Items built for the challenger and avatar screens; their managers hide the ones without data.
 	public const int Challengers = 4;
 	public const int Avatars = 4;
-	// The settings' speed track (screen x fractions); the handle starts halfway, slider value 0.5.
-	// GameManager._sliderSpeedvalue is a handle x on this track (HorozontalSlider moves it there).
+	// The settings' speed track (screen x fractions). The handle is built at the left end;
+	// GameManager._sliderSpeedvalue is a handle x on this track (HorozontalSlider moves it there),
+	// halfway (slider value 0.5) on the first visit.
 	public const float SliderLeftX = 0.35f, SliderRightX = 0.8f, SliderStartX = 0.575f;
 
 	public static GameObject[] MainScreens(Transform prefabHolder)
 	{
 		GameObject[] screens = {
 			Home(prefabHolder), Challenge(prefabHolder), AvatarSelection(prefabHolder),
-			Settings(prefabHolder, "SettingScreen", false), Settings(prefabHolder, "SettingScreenForAlphasoo", true),
+			Settings(prefabHolder, "SettingScreen"), Settings(prefabHolder, "SettingScreenForAlphasoo"),
 			GameScreensShop.Shop(prefabHolder), Loading(prefabHolder), Versus(prefabHolder),
 			GameArea(prefabHolder, "GameAreaScreen", false), GameArea(prefabHolder, "GameAreaScreenAids", true),
 			Pause(prefabHolder) };
@@ -97,7 +98,7 @@ public static class GameScreens
 		return m.gameObject;
 	}
 
-	static GameObject Settings(Transform holder, string name, bool micButtons)
+	static GameObject Settings(Transform holder, string name)
 	{
 		SettingsScreenGUIItemsManager m = NewScreen<SettingsScreenGUIItemsManager>(holder, name);
 		Text(m, "SettingsTitle", 0.5f, 0.88f, "SETTINGS");
@@ -105,24 +106,13 @@ public static class GameScreens
 		Row(m, "EffectsLabel", "EFFECTS", 0.58f, "Sfx_1", "Sfx_0");
 		// The speed slider: its handle between the two track ends.
 		Text(m, "SpeedLabel", 0.2f, 0.44f, "SPEED");
-		HorozontalSlider slider = Image(m, "SliderHandle", SliderStartX, 0.44f, 30, 40, null).gameObject.AddComponent<HorozontalSlider>();
+		HorozontalSlider slider = Image(m, "SliderHandle", SliderLeftX, 0.44f, 30, 40, null).gameObject.AddComponent<HorozontalSlider>();
 		slider.leftTexture = Image(m, "SliderLeft", SliderLeftX, 0.44f, 20, 20, null).GetComponent<GUITexture>();
 		slider.rightTexture = Image(m, "SliderRight", SliderRightX, 0.44f, 20, 20, null).GetComponent<GUITexture>();
 		slider.gameObject.AddComponent<MenuItemExitAnim>()._EndPos = slider.transform.position;
-		if (micButtons)
-		{
-			GUIItemButton[] mic = Row(m, "MicrophoneLabel", "MICROPHONE", 0.30f, "OptoutOn", "OptoutOff");
-			m._OptOutOn = mic[0].gameObject;
-			m._OptOutoff = mic[1].gameObject;
-		}
-		else
-		{
-			// No microphone buttons here; the Custom edition's polling toggles these empty objects.
-			m._OptOutOn = Node(m.transform, "OptoutOnPlaceholder", 0f, 0f);
-			m._OptOutoff = Node(m.transform, "OptoutOffPlaceholder", 0f, 0f);
-			m._OptOutOn.SetActive(false);
-			m._OptOutoff.SetActive(false);
-		}
+		GUIItemButton[] mic = Row(m, "MicrophoneLabel", "MICROPHONE", 0.30f, "OptoutOn", "OptoutOff");
+		m._OptOutOn = mic[0].gameObject;
+		m._OptOutoff = mic[1].gameObject;
 		Button(m, "Privacy Policy", 0.5f, 0.16f);
 		Button(m, "BackButton", 0.1f, 0.08f);
 		return m.gameObject;

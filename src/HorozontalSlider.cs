@@ -23,6 +23,7 @@ public class HorozontalSlider : MonoBehaviour {
 			    pos.x = GameManager.instance._sliderSpeedvalue;
 			    transform.position = pos;
 	    		xcmpTransformPos = transform.position.x;
+			    transform.GetComponent<MenuItemExitAnim>()._EndPos=pos;
 		    }
 
 		// slidervalue is the handle's fraction of the track, e.g. left 0.2, right 0.8, handle 0.5

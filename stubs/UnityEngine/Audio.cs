@@ -1,4 +1,4 @@
-// Stand-in for the engine (Unity): audio clips and sources; playing prints "[sound] <clip name>".
+// Stand-in for the engine (Unity): audio clips and sources; playing prints "[sound] <clip name>", unless at volume 0.
 using System;
 
 namespace UnityEngine
@@ -12,7 +12,10 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public float volume = 1f, pitch = 1f;
+        public float pitch = 1f;
+        float vol = 1f;
+        /// <summary>A source playing unheard at volume 0 is heard (printed) once its volume is raised.</summary>
+        public float volume { get => vol; set { if (vol <= 0f && value > 0f && isPlaying) Print(clip); vol = value; } }
         public bool loop;
         public bool playOnAwake = true;
         [NonSerialized] bool playing;
@@ -28,11 +31,11 @@ namespace UnityEngine
             if (!clip) return;
             playing = true;
             startTime = Time.time;
-            Print(clip);
+            if (vol > 0f) Print(clip);
         }
         public void Stop() => playing = false;
         public void Pause() => playing = false;
-        public void PlayOneShot(AudioClip c) => Print(c);
-        public static void PlayClipAtPoint(AudioClip c, Vector3 position, float volume) => Print(c);
+        public void PlayOneShot(AudioClip c) { if (vol > 0f) Print(c); }
+        public static void PlayClipAtPoint(AudioClip c, Vector3 position, float volume) { if (volume > 0f) Print(c); }
     }
 }

@@ -1,5 +1,7 @@
-// Stand-in for the engine (Unity): the legacy GUI (GUIText, GUITexture, GUI.TextField, GUISkin, GUIStyle); nothing is drawn.
+// Stand-in for the engine (Unity): the legacy GUI (GUIText, GUITexture, GUI.TextField, GUISkin, GUIStyle); nothing is drawn,
+// what OnGUI draws is listed by the player's show.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -90,22 +92,29 @@ namespace UnityEngine
         public static bool enabled { get; set; } = true;
         public static bool changed { get; set; }
 
-        public static void DrawTexture(Rect position, Texture image) { }
+        /// <summary>What OnGUI drew in the last frame (stand-in addition): a description and its GUI-space rect.</summary>
+        internal static readonly List<(string what, Rect rect)> Drawn = new List<(string, Rect)>();
+
+        public static void DrawTexture(Rect position, Texture image) => Drawn.Add(("texture [" + (image ? image.name : "") + "]", position));
 
         /// <summary>Returns text with the text typed this frame appended (backspace '\b' deletes), cut to maxLength.</summary>
         public static string TextField(Rect position, string text, int maxLength)
         {
             text ??= "";
             string typed = Input.TakeTypedText();
-            if (!enabled || typed.Length == 0) return text;
-            var sb = new System.Text.StringBuilder(text);
-            foreach (char ch in typed)
+            if (enabled && typed.Length > 0)
             {
-                if (ch == '\b') { if (sb.Length > 0) sb.Length--; }
-                else if (ch != '\n' && ch != '\r' && (maxLength <= 0 || sb.Length < maxLength)) sb.Append(ch);
+                var sb = new System.Text.StringBuilder(text);
+                foreach (char ch in typed)
+                {
+                    if (ch == '\b') { if (sb.Length > 0) sb.Length--; }
+                    else if (ch != '\n' && ch != '\r' && (maxLength <= 0 || sb.Length < maxLength)) sb.Append(ch);
+                }
+                changed = true;
+                text = sb.ToString();
             }
-            changed = true;
-            return sb.ToString();
+            Drawn.Add(("textfield \"" + text + "\"", position));
+            return text;
         }
     }
 }

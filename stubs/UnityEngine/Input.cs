@@ -88,7 +88,7 @@ namespace UnityEngine
                         Frames(1 + SettleFrames);
                         break;
                     case "type":
-                        Input.TypeText(sp < 0 ? "" : commandLine.Trim().Substring(sp + 1));
+                        Input.TypeText(sp < 0 ? "" : commandLine.Trim().Substring(sp + 1).Replace("\\b", "\b"));
                         Frames(1 + SettleFrames);
                         break;
                     case "wait": Engine.Run(F(args, 0)); break;
@@ -160,11 +160,19 @@ namespace UnityEngine
             var o = Engine.Out;
             foreach (var e in VisibleItems())
             {
-                if (e is GUIText t) o.WriteLine("[gui] " + e.name + " \"" + (t.text ?? "").Replace("\n", "\\n") + "\" " + R(e.GetScreenRect()));
-                else o.WriteLine("[gui] " + e.name + " [" + (((GUITexture)e).texture ? ((GUITexture)e).texture.name : "") + "] " + R(e.GetScreenRect()));
+                // A GUITexture's colour 0.5 draws the texture as it is, so its alpha is twice color.a.
+                float alpha = e is GUIText t ? t.material.color.a : Math.Min(1f, 2f * ((GUITexture)e).color.a);
+                string faded = alpha < 1f ? string.Format(Inv, " alpha {0:0.00}", alpha) : "";
+                if (e is GUIText text) o.WriteLine("[gui] " + e.name + " \"" + (text.text ?? "").Replace("\n", "\\n") + "\" " + R(e.GetScreenRect()) + faded);
+                else o.WriteLine("[gui] " + e.name + " [" + (((GUITexture)e).texture ? ((GUITexture)e).texture.name : "") + "] " + R(e.GetScreenRect()) + faded);
             }
+            // What OnGUI drew in the last frame, its rect turned from GUI space (top left) to screen pixels.
+            foreach (var (what, r) in GUI.Drawn) o.WriteLine("[drawn] " + what + " " + R(new Rect(r.x, Screen.height - r.y - r.height, r.width, r.height)));
             foreach (var g in Engine.LiveObjects().Where(g => g.activeInHierarchy))
+            {
                 if (g.GetComponent<Rigidbody>() != null) o.WriteLine("[body] " + g.name + " " + g.transform.position);
+                if (g.GetComponent<TrailRenderer>() is TrailRenderer trail && trail.enabled) o.WriteLine("[trail] " + g.name + " " + g.transform.position);
+            }
         }
     }
 }

@@ -95,14 +95,18 @@ public class ShopSettingsTests : GameTest
 		Start();
 		Do("tap Setting", "wait 1", "tap Sound_0", "tap Sfx_0");
 		Assert.Equal(new[] { 0f, 0f }, new[] { Volume("MusicBox"), Volume("SoundFXBox") });
-		Start();
+		// The Custom edition opens the other settings screen and polls the microphone there.
+		Start(eEXTERNAL_Build_Type.Custom);
 		Assert.Equal(new[] { 0f, 0f }, new[] { Volume("MusicBox"), Volume("SoundFXBox") });
 		Do("tap Setting", "wait 1", "tap Sound_1", "tap Sfx_1");
 		Assert.Equal(new[] { 1f, 1f }, new[] { Volume("MusicBox"), Volume("SoundFXBox") });
 		Assert.Equal(new[] { "0", "0" }, new[] { Saved("Sound"), Saved("Music") });
 
-		Do("tap OptoutOn");
 		string s = Screen();
+		Assert.Contains("[gui] OptoutOn ", s);
+		Assert.DoesNotContain("[gui] OptoutOff ", s);
+		Do("tap OptoutOn");
+		s = Screen();
 		Assert.Contains("[gui] OptoutOff ", s);
 		Assert.DoesNotContain("[gui] OptoutOn ", s);
 		Do("tap OptoutOff");
@@ -117,6 +121,10 @@ public class ShopSettingsTests : GameTest
 		Do("drag 552 282 624 282 0.2");
 		Assert.Contains("[gui] SliderHandle [SliderHandle] (609, 262,", Screen());
 		Assert.Equal(2f / 3f, GameManager.instance.SliderValue, 3);
+		// Set left of the middle, it is still there on reopening, and the next release keeps it.
+		Do("drag 624 282 380 282 0.3", "tap BackButton", "wait 1", "tap Setting", "wait 1", "click 100 600");
+		Assert.Contains("[gui] SliderHandle [SliderHandle] (365, 262,", Screen());
+		Assert.Equal(0.102f, GameManager.instance.SliderValue, 3);
 	}
 
 	[Fact]
