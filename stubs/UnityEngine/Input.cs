@@ -161,10 +161,10 @@ namespace UnityEngine
             foreach (var e in VisibleItems())
             {
                 // A GUITexture's colour 0.5 draws the texture as it is, so its alpha is twice color.a.
-                float alpha = e is GUIText t ? t.material.color.a : Math.Min(1f, 2f * ((GUITexture)e).color.a);
-                string faded = alpha < 1f ? string.Format(Inv, " alpha {0:0.00}", alpha) : "";
-                if (e is GUIText text) o.WriteLine("[gui] " + e.name + " \"" + (text.text ?? "").Replace("\n", "\\n") + "\" " + R(e.GetScreenRect()) + faded);
-                else o.WriteLine("[gui] " + e.name + " [" + (((GUITexture)e).texture ? ((GUITexture)e).texture.name : "") + "] " + R(e.GetScreenRect()) + faded);
+                var (what, alpha) = e is GUIText t
+                    ? ("\"" + (t.text ?? "").Replace("\n", "\\n") + "\"", t.material.color.a)
+                    : ("[" + (((GUITexture)e).texture ? ((GUITexture)e).texture.name : "") + "]", Math.Min(1f, 2f * ((GUITexture)e).color.a));
+                o.WriteLine("[gui] " + e.name + " " + what + " " + R(e.GetScreenRect()) + (alpha < 1f ? string.Format(Inv, " alpha {0:0.00}", alpha) : ""));
             }
             // What OnGUI drew in the last frame, its rect turned from GUI space (top left) to screen pixels.
             foreach (var (what, r) in GUI.Drawn) o.WriteLine("[drawn] " + what + " " + R(new Rect(r.x, Screen.height - r.y - r.height, r.width, r.height)));
