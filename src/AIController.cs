@@ -154,7 +154,9 @@ public class AIController : MonoBehaviour {
         // The sign of the cross product's y turns the unsigned angle into a left or right yaw.
         xRotation = Vector3.Cross(Vector3.forward, tiltDir).y > 0 ? xRotation : -xRotation;
 
-        velocityDir = Quaternion.Euler(rotationAngleServe, 0, 0) * Vector3.forward;
+        // Pitched by -rotationAngleServe, as in OnTriggerEnter, so the serve rises at the angle
+        // its speed was worked out for.
+        velocityDir = Quaternion.Euler(-rotationAngleServe, 0, 0) * Vector3.forward;
         velocityDir = Quaternion.Euler(0, xRotation, 0) * velocityDir;
 
         ballInSceneServe.GetComponent<Rigidbody>().useGravity = true;
@@ -486,6 +488,14 @@ public class AIController : MonoBehaviour {
         EventManager.GiveUp -= GiveUp;
         EventManager.Rematch -= Rematch;
         Destroy(gameObject);
+    }
+
+    void OnDestroy() {
+        // Destroyed without GiveUp (a restart removes the opponent), it leaves the events too.
+        EventManager.Pause -= Pause;
+        EventManager.Resume -= Resume;
+        EventManager.GiveUp -= GiveUp;
+        EventManager.Rematch -= Rematch;
     }
 
     void Rematch() {

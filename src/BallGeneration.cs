@@ -115,6 +115,13 @@ public class BallGeneration : MonoBehaviour
         return lGO;
     }
 
+    void OnDestroy() {
+        EventManager.GiveUp -= resetValue;
+        EventManager.Rematch -= resetValue;
+        EventManager.Pause -= Pause;
+        EventManager.Resume -= Resume;
+    }
+
     void Pause() {
         this.enabled = false;
     }

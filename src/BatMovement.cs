@@ -162,8 +162,8 @@ public class BatMovement : MonoBehaviour {
 
           }
 		}
-        // Shows the serve hint once per serve: straight away at 0-0, otherwise only after 2
-        // seconds since setServePos and when both scores are non-zero.
+        // Shows the serve hint once per serve: straight away at 0-0, otherwise after 2 seconds
+        // since setServePos.
         if (!mbpullBacktext && !mbpullBackDone)
         {
             if (ScoreManager.instance.ScorePlayer == 0 && ScoreManager.instance.ScoreAi == 0)
@@ -179,7 +179,7 @@ public class BatMovement : MonoBehaviour {
             }
             else if (Time.time - mfcurrentTime > 2)
             {
-                if (ScoreManager.instance.ScorePlayer != 0 && ScoreManager.instance.ScoreAi != 0)
+                if (ScoreManager.instance.ScorePlayer != 0 || ScoreManager.instance.ScoreAi != 0)
                 {
                     mbpullBacktext = true;
                     mfcurrentTime = 0;
@@ -713,6 +713,7 @@ public class BatMovement : MonoBehaviour {
 		if(inputPos.Count!=0){
 		inputPos.Clear();
 		}
+		inputTime.Clear();
 		appliedDir = Vector3.zero;
 		appliedForce=0;
 		mVdirintialPos = Vector3.zero;
@@ -750,6 +751,13 @@ public class BatMovement : MonoBehaviour {
         set{miPlayerSwing =value;}
         get{return miPlayerSwing;}
     }
+
+	void OnDestroy(){
+		EventManager.Pause -= new EventManager.GameEvent(Pause);
+		EventManager.Resume -= new EventManager.GameEvent(Resume);
+		EventManager.GiveUp -= new EventManager.GameEvent(Resume);
+		EventManager.Rematch -= new EventManager.GameEvent(Resume);
+	}
 
 	void Pause(){
 		enabled = false;

@@ -29,6 +29,9 @@ public class BuyMoreCoinScreenGUIItemManager : GUIItemsManager
         }
         ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Hide_Banner_Ads, string.Empty, null);
         instance = this;
+        // The shop's own sub screen manager, which back and Escape close when they return to the
+        // screen in userdata.
+        subScreenManager = GameObject.Find("subScreenManagerShop(Clone)").GetComponent<ScreenManager>();
         // Invoked with a delay, so CustomType runs after this Start and not within it.
         Invoke("CustomType",0.001f);
     }

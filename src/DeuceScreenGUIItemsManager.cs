@@ -14,7 +14,7 @@ public class DeuceScreenGUIItemsManager : GUIItemsManager
 	void Awake() 
 	{
 		SoundManager1.instance._MainScreenManager.DisableInput();
-		// Unsubscribed in managerExitCallBack before this object is destroyed.
+		// Unsubscribed in managerExitCallBack before this object is destroyed, and in OnDestroy.
 		EventManager.Pause += Pause;
 		EventManager.Resume += Resume;
 		SoundManager1.instance._BDisable = false ;
@@ -60,6 +60,12 @@ public class DeuceScreenGUIItemsManager : GUIItemsManager
 		}
 	}
 	
+	void OnDestroy()
+	{
+		EventManager.Pause -= Pause;
+		EventManager.Resume -= Resume;
+	}
+
 	void Pause()
 	{
 		this.enabled = false ;

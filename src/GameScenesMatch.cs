@@ -191,8 +191,7 @@ public class GameScenesMatch
 			// speed cut-off the opponent slows down and misses, so a long rally wears it out (the
 			// first challenger after about five shots). Each point restores it, a little lower.
 			p.staminaReducingFactor = 100f - 20f * i;
-			// A flat serve: aiServe's speed is worked out for this angle upwards but it aims the ball
-			// this angle downwards, so only 0 lands on dropBallPositionServePos1/2.
+			// A flat serve onto dropBallPositionServePos1/2.
 			p.throwAngleServe = 0f;
 			p._fTotalStamina = p.maxReachedSpeed + 2.5f + 1.5f * i;
 			// The first challenger always meets the ball at the middle of its arc: a steady opponent.

@@ -12,9 +12,8 @@ public static class GameScreens
 	// Items built for the challenger and avatar screens; their managers hide the ones without data.
 	public const int Challengers = 4;
 	public const int Avatars = 4;
-	// The settings' speed track (screen x fractions). The handle is built at the left end;
-	// GameManager._sliderSpeedvalue is a handle x on this track (HorozontalSlider moves it there),
-	// halfway (slider value 0.5) on the first visit.
+	// The settings' speed track (screen x fractions); the handle starts halfway, slider value 0.5.
+	// GameManager._sliderSpeedvalue is a handle x on this track (HorozontalSlider moves it there).
 	public const float SliderLeftX = 0.35f, SliderRightX = 0.8f, SliderStartX = 0.575f;
 
 	public static GameObject[] MainScreens(Transform prefabHolder)
@@ -106,7 +105,7 @@ public static class GameScreens
 		Row(m, "EffectsLabel", "EFFECTS", 0.58f, "Sfx_1", "Sfx_0");
 		// The speed slider: its handle between the two track ends.
 		Text(m, "SpeedLabel", 0.2f, 0.44f, "SPEED");
-		HorozontalSlider slider = Image(m, "SliderHandle", SliderLeftX, 0.44f, 30, 40, null).gameObject.AddComponent<HorozontalSlider>();
+		HorozontalSlider slider = Image(m, "SliderHandle", SliderStartX, 0.44f, 30, 40, null).gameObject.AddComponent<HorozontalSlider>();
 		slider.leftTexture = Image(m, "SliderLeft", SliderLeftX, 0.44f, 20, 20, null).GetComponent<GUITexture>();
 		slider.rightTexture = Image(m, "SliderRight", SliderRightX, 0.44f, 20, 20, null).GetComponent<GUITexture>();
 		slider.gameObject.AddComponent<MenuItemExitAnim>()._EndPos = slider.transform.position;

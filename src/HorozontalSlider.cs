@@ -13,18 +13,17 @@ public class HorozontalSlider : MonoBehaviour {
 			instance=this;
 	}
 	/// <summary>
-	/// The stored position only ever moves the handle to the right of its scene position, and
-	/// xcmpTransformPos is set only when that happens.
+	/// The stored position moves the handle from its scene position, to either side.
 	/// </summary>
 	void Start () {
 		pos = transform.position;
-		if(pos.x < GameManager.instance._sliderSpeedvalue)
+		if(pos.x != GameManager.instance._sliderSpeedvalue)
 		    {
 			    pos.x = GameManager.instance._sliderSpeedvalue;
 			    transform.position = pos;
-	    		xcmpTransformPos = transform.position.x;
 			    transform.GetComponent<MenuItemExitAnim>()._EndPos=pos;
 		    }
+		xcmpTransformPos = transform.position.x;
 
 		// slidervalue is the handle's fraction of the track, e.g. left 0.2, right 0.8, handle 0.5
 		// gives 0.3 / 0.6 = 0.5.

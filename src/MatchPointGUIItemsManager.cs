@@ -51,6 +51,13 @@ public class MatchPointGUIItemsManager : GUIItemsManager {
 			}
 		}
 	}
+
+	void OnDestroy()
+	{
+		EventManager.Pause -= new EventManager.GameEvent(Pause);
+		EventManager.Resume -= new EventManager.GameEvent(Resume);
+	}
+
 	void Pause()
 	{
 		// Disabling stops Update, so the delay timer freezes while the game is paused.

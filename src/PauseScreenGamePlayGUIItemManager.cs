@@ -118,7 +118,8 @@ public class PauseScreenGamePlayGUIItemManager : GUIItemsManager
     {
         if (Input.GetKeyDown(KeyCode.Escape) && meState == eGUI_ITEMS_MANAGER_STATE.Settled)
         {
-            _screenManager.LoadScreen("GameAreaScreen");
+            // Back to the game screen the resume button picks by the stored ad flag.
+            _screenManager.LoadScreen(DataSaveDevice.instance.getIntDataFromDevice("isADSRemoved") == 1 ? "GameAreaScreen" : "GameAreaScreenAids");
             GameManager.instance.gameStateType = GameManager.gameState.Resume;
         }
         else if (Input.GetKeyDown(KeyCode.Space) && meState == eGUI_ITEMS_MANAGER_STATE.Settled)

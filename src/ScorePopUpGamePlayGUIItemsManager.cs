@@ -58,6 +58,12 @@ public class ScorePopUpGamePlayGUIItemsManager : GUIItemsManager
 		}
 	}
 
+	void OnDestroy()
+	{
+		EventManager.Pause -= Pause;
+		EventManager.Resume -= Resume;
+	}
+
 	void Pause()
 	{
 		this.enabled = false;

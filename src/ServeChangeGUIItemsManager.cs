@@ -55,6 +55,12 @@ public class ServeChangeGUIItemsManager : GUIItemsManager
 		SoundManager1.instance._BDisable=true;
 	}
 
+	void OnDestroy()
+	{
+		EventManager.Pause -= Pause;
+		EventManager.Resume -= Resume;
+	}
+
 	void Pause()
 	{
 		this.enabled = false;

@@ -35,7 +35,7 @@ public class SetPointGUIItemsManager : GUIItemsManager
 	public override void OnExitAnimationCompleted()
 	{
 		SoundManager1.instance._MainScreenManager.EnableInput();
-		SoundManager1.instance._BDisable=false;
+		SoundManager1.instance._BDisable=true;
 	}
 	void Update(){
 		if(mbpause)
@@ -48,6 +48,12 @@ public class SetPointGUIItemsManager : GUIItemsManager
 				closeScreen();
 			}
 		}
+	}
+
+	void OnDestroy()
+	{
+		EventManager.Pause -= Pause;
+		EventManager.Resume -= Resume;
 	}
 
 	void Pause()

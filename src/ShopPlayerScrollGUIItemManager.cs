@@ -196,8 +196,9 @@ public class ShopPlayerScrollGUIItemManager : ScrollAndPaging {
 
 		
 		// In the Custom builds these checks follow the branch above and read the status as that
-		// branch left it; the other builds were handled in full by their own branch.
-		if(ExternalInterfaceHandler.Instance.BuildType == eEXTERNAL_Build_Type.Custom || ExternalInterfaceHandler.Instance.BuildType == eEXTERNAL_Build_Type.CustomWithQuit)
+		// branch left it: a paddle still locked had too few coins, and that does nothing, so only
+		// an owned paddle is selected here. The other builds were handled in full by their own branch.
+		if((ExternalInterfaceHandler.Instance.BuildType == eEXTERNAL_Build_Type.Custom || ExternalInterfaceHandler.Instance.BuildType == eEXTERNAL_Build_Type.CustomWithQuit) && playerScript.instance.Paddle[i].batStatusType!=playerScript.PaddleProperties.batStatus.locked)
 		if(playerScript.instance.Paddle[i].batStatusType==playerScript.PaddleProperties.batStatus.locked ) 
 		{
 			if(playerScript.instance.TotalCoin>=playerScript.instance.Paddle[i]._Cost)

@@ -46,6 +46,12 @@ public class faultScreenGUIItemsManager : GUIItemsManager
 		}
 	}
 
+	void OnDestroy()
+	{
+		EventManager.Pause -= Pause;
+		EventManager.Resume -= Resume;
+	}
+
 	void Pause()
 	{
 		this.enabled = false;

@@ -39,6 +39,10 @@ namespace CJSON
 			// classes), so print() in encode would throw on such input.
 			JSONObject jsonObject = null;
 
+			// is null? a JSONObject of type NULL, printed as null
+			if (o == null) {
+				return new JSONObject ();
+			}
 			// is string?
 			System.Type objType = o.GetType ();
 			if (objType == typeof(string)) {

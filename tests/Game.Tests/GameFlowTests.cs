@@ -1,6 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 using E = eEXTERNAL_Build_Type;
@@ -153,10 +155,16 @@ public class GameFlowTests : GameTest
 		Assert.True(At("Ball(Clone)").z > ball.z);              // the same ball flies on
 		Do("wait 4");
 		Assert.Matches("(Player|Ai)ScoreText \"1\"", Screen());
+		Do("tap PauseButtonGame", "wait 1", "key Escape", "wait 1");
+		Assert.Equal("GameAreaScreenAids", Main);               // Escape resumes to the screen the button picks
 		Do("tap PauseButtonGame", "wait 1", "key Space", "wait 1");
 		Assert.Equal("LoadingEvlatecScreen", Main);
 		Do("tap TapToContinue", "wait 3");
 		Assert.Matches("(?s)PlayerScoreText \"0\".*AiScoreText \"0\"", Screen());
+		// The restart put a new opponent in: no destroyed object is left listening to the match's events.
+		foreach (FieldInfo f in typeof(EventManager).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+			foreach (Delegate d in ((Delegate)f.GetValue(null))?.GetInvocationList() ?? new Delegate[0])
+				Assert.True(!(d.Target is UnityEngine.Object o) || o, f.Name + ": " + d.Target);
 		Do("key Escape", "wait 1");
 		Assert.Equal("PauseScreenGamePlay", Main);
 		Do("tap MenuButtonGame", "wait 1");

@@ -27,7 +27,8 @@ public class MatchPlayTests : GameTest
 	}
 
 	void Toss(float x) { Do("drag " + At(x, -1.6f) + " " + At(x, -2f) + " 0.2"); }
-	void Swipe(float x) { Do("drag " + At(x, -2f) + " " + At(x, -1f) + " 0.1"); }
+	// A swipe up the table through x, from side to side by 2 * side on the way.
+	void Swipe(float x, float side = 0f) { Do("drag " + At(x - side, -2f) + " " + At(x + side, -1f) + " 0.1"); }
 
 	void Serve(float x)
 	{
@@ -37,9 +38,9 @@ public class MatchPlayTests : GameTest
 	}
 
 	// Swipes through the opponent's ball just up off the player's half, where it will cross z -1.5.
-	void Return(Vector3 bounce)
+	void Return(Vector3 bounce, float side = 0f)
 	{
-		Swipe(bounce.x + Vel.x * (bounce.z + 1.5f) / -Vel.z);
+		Swipe(bounce.x + Vel.x * (bounce.z + 1.5f) / -Vel.z, side);
 		Assert.True(Until(() => Vel.z > 0f));
 	}
 
@@ -125,20 +126,24 @@ public class MatchPlayTests : GameTest
 	}
 
 	[Fact]
-	public void Return_OpponentsServeAndRallyBall_ShotSpeedFollowsPaddlePower()
+	public void Return_OpponentsServeAndRallyBall_ShotFollowsPaddlePowerAndSwing()
 	{
 		Vector3 shot = RallyShot(0);                                 // power 1
 		Assert.InRange(NextBounce().z, 0f, 1.37f);                   // onto the opponent's half
 		Assert.Contains("AiScoreText \"1\"", PointEnds());           // its next return let go
 		NextBall();
 		Serve(0f);
+		Assert.True(UntilHit());
+		Swipe(NextBounce().x + 0.5f);                                // a stroke wide of the ball
 		Assert.Contains("ServeChangeText", PointEnds());
 		NextBall();
 		Assert.True(Pos.z > 0f);                                     // the opponent's serve:
 		Assert.InRange(NextBounce().z, 0f, 1.37f);                   // its own half, then the player's
 		Vector3 bounce = NextBounce();
 		Assert.True(bounce.z < 0f);
-		Return(bounce);
+		Return(bounce, 0.15f);
+		// Swung sideways over this stroke's own time alone: spin at paddle 0's swing cap (level 1: 2).
+		Assert.Equal(2f, BatMovement.instance.swingValue);
 		Assert.InRange(NextBounce().z, 0f, 1.37f);
 
 		Vector3 strong = RallyShot(3);                               // power 4, the same swipe

@@ -95,12 +95,21 @@ public class MatchRulesTests : IDisposable
 		// Straight onto the opponent's half: a fault.
 		Assert.Equal("0-2 FaultScreen", Play(Hit(new Vector3(0f, 0.4f, -1.6f), new Vector3(0f, 1f, 5f), P, true)));
 
-		// The opponent's serve: its half, then the player's; the player may return it then.
+		// The opponent's serve, rising at its serve angle: onto the spot it aims at on its half, then
+		// the player's; the player may return it then.
 		BallGeneration._iplayerServeCount = 2;
+		ai.rotationAngleServe = 20f;
 		Score.ballgenerationHandler();
 		ball = BallHandler.instance;
 		bool returnable = false;
-		result = Play(ball, () => returnable |= bat.setisAiServe && ball.transform.position.z < 0f);
+		float vy = 0f, landed = float.NaN;
+		result = Play(ball, () => {
+			returnable |= bat.setisAiServe && ball.transform.position.z < 0f;
+			if (float.IsNaN(landed) && vy < 0f && ball.GetComponent<Rigidbody>().velocity.y > 0f) landed = ball.transform.position.z;
+			vy = ball.GetComponent<Rigidbody>().velocity.y;
+			return true;
+		});
+		Assert.InRange(landed, ai.dropBallPositionServePos1.z - 0.2f, ai.dropBallPositionServePos1.z + 0.2f);
 		Assert.True(returnable);
 		Assert.Equal("0-3 ScorePopUpScreen", result);
 	}

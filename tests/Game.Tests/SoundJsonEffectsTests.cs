@@ -45,7 +45,7 @@ public class SoundJsonEffectsTests : GameTest
 	}
 
 	[Fact]
-	public void Json_EncodeDictionaryAndDecodeBack()
+	public void Json_EncodeDictionaryAndDecodeBack_NullsAsNull()
 	{
 		var data = new Dictionary<string, object> { { "name", "Ray" }, { "coins", 1500 }, { "won", true }, { "paddles", new ArrayList { "Club", 2 } } };
 		string text = JSONObjectExt.encode(data);
@@ -57,6 +57,8 @@ public class SoundJsonEffectsTests : GameTest
 		Assert.True(back.list[2].b);
 		Assert.Equal("Club", back.list[3].list[0].str);
 		Assert.Equal(2, back.list[3].list[1].n);
+		// A null value, in a list or a dictionary, is a JSON null.
+		Assert.Equal("[null,{\"none\":null}]", JSONObjectExt.encode(new ArrayList { null, new Dictionary<string, object> { { "none", null } } }));
 	}
 
 	[Fact]
