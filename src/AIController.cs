@@ -173,7 +173,7 @@ public class AIController : MonoBehaviour {
             velocityDir.x = -0.1f;
         }
 
-        ballInSceneServe.GetComponent<Rigidbody>().velocity = new Vector3(velocityDir.x, velocityDir.y, velocityDir.z) * speedValueAI;
+        ballInSceneServe.GetComponent<Rigidbody>().velocity = velocityDir * speedValueAI;
         // The ball is then handed to the player side to return.
         BatMovement.instance.AssignBall(ballInSceneServe.gameObject);
 
@@ -377,7 +377,7 @@ public class AIController : MonoBehaviour {
     }
 
     void OnTriggerEnter(Collider other) {
-        if (other.GetComponent<Collider>().tag == "Ball" && !triggerflag) {
+        if (other.tag == "Ball" && !triggerflag) {
             // The flag makes only the first trigger contact count until the next movement call
             // clears it.
             triggerflag = true;
@@ -423,7 +423,7 @@ public class AIController : MonoBehaviour {
             velocityDir = Quaternion.Euler(-alphaAngle, 0, 0) * Vector3.forward;
             velocityDir = Quaternion.Euler(0, xRotation, 0) * velocityDir;
 
-            other.GetComponent<Rigidbody>().velocity = new Vector3(velocityDir.x, velocityDir.y, velocityDir.z) * speedValueAI;
+            other.GetComponent<Rigidbody>().velocity = velocityDir * speedValueAI;
             disCurnttoInitialPosition = Vector3.Distance(aiDefaultPosition, transform.position);
             // The return trip lasts distance divided by resetSpeed, so the bat arrives just as the
             // window closes.

@@ -11,7 +11,7 @@ public class AdvantagepopUpGUIItemsManager : GUIItemsManager
 	void Start () 
 	{		
 		Init();
-        NameText.GetComponent<GUIText>().text = Name.ToString();
+        NameText.GetComponent<GUIText>().text = Name;
 	}
 
 	public override void OnSelectedEvent(GUIItem item)

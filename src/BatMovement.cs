@@ -72,10 +72,10 @@ public class BatMovement : MonoBehaviour {
 	void Start () {
 		
 		instance = this;
-		EventManager.Pause += new EventManager.GameEvent(Pause);
-        EventManager.Resume += new EventManager.GameEvent(Resume);
-        EventManager.GiveUp += new EventManager.GameEvent(Resume);
-        EventManager.Rematch += new EventManager.GameEvent(Resume);
+		EventManager.Pause += Pause;
+        EventManager.Resume += Resume;
+        EventManager.GiveUp += Resume;
+        EventManager.Rematch += Resume;
         bat = transform;
 	}
 	
@@ -213,7 +213,7 @@ public class BatMovement : MonoBehaviour {
                     {
                         Test = startPoint.z;
                         startPoint.z = -1.6f;
-                        bat.transform.position = new Vector3(startPoint.x, _fbatfinalYPos, startPoint.z);                        
+                        bat.position = new Vector3(startPoint.x, _fbatfinalYPos, startPoint.z);                        
                         snappedToServeLine = true;
                         }
 
@@ -229,7 +229,7 @@ public class BatMovement : MonoBehaviour {
                     // e.g. startPoint.z 0.1 with Test -0.2 gives -1.6 + 0.3 / 1.5 = -1.4.
                     TestZValue = new Vector3(startPoint.x, startPoint.y, -1.6f + ((-1.6f + startPoint.z - Test) - (-1.6f)) / (1.5f));
                     startPoint.z = TestZValue.z;
-                    bat.transform.position = new Vector3(startPoint.x, _fbatfinalYPos, startPoint.z);
+                    bat.position = new Vector3(startPoint.x, _fbatfinalYPos, startPoint.z);
                     
                 }
                 else if (startPoint.z > -0.5f)
@@ -239,7 +239,7 @@ public class BatMovement : MonoBehaviour {
             }
             if (startPoint.z <= -1.6f)
             {
-                bat.transform.position = new Vector3(startPoint.x, _fbatfinalYPos, startPoint.z);
+                bat.position = new Vector3(startPoint.x, _fbatfinalYPos, startPoint.z);
                 
             }
             
@@ -252,7 +252,7 @@ public class BatMovement : MonoBehaviour {
                     if (mgCurrentBall != null)
                     {
                         mgCurrentBall.transform.position = new Vector3(transform.position.x, mgCurrentBall.transform.position.y , mgCurrentBall.transform.position.z);
-                        mfpositionDiff = bat.transform.position.z - (mgCurrentBall.transform.position).z;
+                        mfpositionDiff = bat.position.z - (mgCurrentBall.transform.position).z;
                     }
                 }
             }
@@ -265,7 +265,7 @@ public class BatMovement : MonoBehaviour {
             }
 		}
 		else{
-			bat.transform.position  = new Vector3(mVhitPointReference.x,_fbatfinalYPos,mVhitPointReference.z);
+			bat.position  = new Vector3(mVhitPointReference.x,_fbatfinalYPos,mVhitPointReference.z);
 			
 		}
 		
@@ -278,7 +278,7 @@ public class BatMovement : MonoBehaviour {
 		// Positions and times are logged only while the input is active, so the swipe speed is
 		// measured over that stroke alone.
 		case InputState.batInputStart:
-			inputPos.Add(bat.transform.position);
+			inputPos.Add(bat.position);
 			inputTime.Add(Time.time);
 			break;
 
@@ -292,7 +292,7 @@ public class BatMovement : MonoBehaviour {
 	/// </summary>
 	void OnTriggerEnter(Collider collision){
 
-		if(collision.GetComponent<Collider>().tag=="Ball"){
+		if(collision.tag=="Ball"){
           if (!collisionflag && mbballMovement)
           {
                 collisionflag =true;
@@ -303,14 +303,14 @@ public class BatMovement : MonoBehaviour {
                 // The contact sample is appended first, so both lists hold at least one entry and
                 // the index [0] reads below cannot be empty.
                 inputTime.Add(Time.time);
-                inputPos.Add(bat.transform.position);
+                inputPos.Add(bat.position);
                 int inputPosCount = inputPos.Count;
                 int inputTimeCount = inputTime.Count;
 
                 InputStateType= InputState.none; 
 
                 mVdirintialPos = inputPos[0];
-                mVdirfinalPos = bat.transform.position;
+                mVdirfinalPos = bat.position;
 
                 appliedDir = (mVdirfinalPos - mVdirintialPos).normalized;
 
@@ -359,7 +359,7 @@ public class BatMovement : MonoBehaviour {
 		yield return new WaitForSeconds(delaytime);
 		if (mgCurrentBall!=null)
 			{
-				mVdirfinalPos = bat.transform.position;
+				mVdirfinalPos = bat.position;
 				float currentDiectionCorrect = (mVdirfinalPos.x - mVdirintialPos.x)+ mgCurrentBall.GetComponent<Rigidbody>().velocity.x;
 
 				// Swing level 3 with a raw value of 2 gives 2 * 3 * 20 / 100 = 1.2, inside the
@@ -753,10 +753,10 @@ public class BatMovement : MonoBehaviour {
     }
 
 	void OnDestroy(){
-		EventManager.Pause -= new EventManager.GameEvent(Pause);
-		EventManager.Resume -= new EventManager.GameEvent(Resume);
-		EventManager.GiveUp -= new EventManager.GameEvent(Resume);
-		EventManager.Rematch -= new EventManager.GameEvent(Resume);
+		EventManager.Pause -= Pause;
+		EventManager.Resume -= Resume;
+		EventManager.GiveUp -= Resume;
+		EventManager.Rematch -= Resume;
 	}
 
 	void Pause(){
@@ -773,19 +773,19 @@ public class BatMovement : MonoBehaviour {
 	/// 0.8; beyond that the last rotation is kept.
 	/// </summary>
 	void PaddleRotation(){
-        if (bat.transform.position.x >= 0)
+        if (bat.position.x >= 0)
         {
-            if (bat.transform.position.x <= 0.8f)
+            if (bat.position.x <= 0.8f)
             {
-                mfrotationfactor = 900 * bat.transform.position.x / 7f;
+                mfrotationfactor = 900 * bat.position.x / 7f;
                 transform.rotation = Quaternion.AngleAxis(mfrotationfactor, -Vector3.forward);
             }
         }
-        if (bat.transform.position.x < 0)
+        if (bat.position.x < 0)
         {
-            if (bat.transform.position.x >= -0.8 )
+            if (bat.position.x >= -0.8 )
             {
-                mfrotationfactor = -900 * bat.transform.position.x / 7f;
+                mfrotationfactor = -900 * bat.position.x / 7f;
                 transform.rotation = Quaternion.AngleAxis(mfrotationfactor, Vector3.forward);
             }
         }

@@ -45,17 +45,17 @@ public class ChallengerStatus : MonoBehaviour {
 				if(challengerData[i].challengerstat == challengerStatusData.challengerStat.defeated)
 				{
 					challengerData[i].challengerstat = challengerStatusData.challengerStat.defeated ;
-					_dataSavedevice.saveDataInDevice("challengerData.challengerstat"+ i + "", 1 + "");
+					_dataSavedevice.saveDataInDevice("challengerData.challengerstat"+ i, "1");
 				}
 				else if(challengerData[i].challengerstat == challengerStatusData.challengerStat.invincible)
 				{
 					challengerData[i].challengerstat = challengerStatusData.challengerStat.invincible;
-					_dataSavedevice.saveDataInDevice("challengerData.challengerstat"+ i + "", 0 + "");
+					_dataSavedevice.saveDataInDevice("challengerData.challengerstat"+ i, "0");
 				}
 				else if(challengerData[i].challengerstat == challengerStatusData.challengerStat.firstTimeWin)
 				{
 					challengerData[i].challengerstat = challengerStatusData.challengerStat.firstTimeWin;
-					_dataSavedevice.saveDataInDevice("challengerData.challengerstat"+ i + "", 2 + "");
+					_dataSavedevice.saveDataInDevice("challengerData.challengerstat"+ i, "2");
 				}
 			}
 			// Clears the flag so the ten-defeat achievement can still be awarded.
@@ -66,15 +66,15 @@ public class ChallengerStatus : MonoBehaviour {
 			for(int i = 0; i < challengerData.Length; i++)
 			{
 				// A missing or unknown stored value leaves the inspector state in place.
-				if(_dataSavedevice.getStringDataFromDevice("challengerData.challengerstat"+ i + "") == "1")
+				if(_dataSavedevice.getStringDataFromDevice("challengerData.challengerstat"+ i) == "1")
 				{
 					challengerData[i].challengerstat = challengerStatusData.challengerStat.defeated;
 				}
-				else if(_dataSavedevice.getStringDataFromDevice("challengerData.challengerstat"+ i + "") == "0")
+				else if(_dataSavedevice.getStringDataFromDevice("challengerData.challengerstat"+ i) == "0")
 				{
 					challengerData[i].challengerstat = challengerStatusData.challengerStat.invincible;
 				}
-				else if(_dataSavedevice.getStringDataFromDevice("challengerData.challengerstat"+ i + "") == "2")
+				else if(_dataSavedevice.getStringDataFromDevice("challengerData.challengerstat"+ i) == "2")
 				{
 					challengerData[i].challengerstat = challengerStatusData.challengerStat.firstTimeWin;
 				}
@@ -92,11 +92,11 @@ public class ChallengerStatus : MonoBehaviour {
 			int i = _iselectedChallengerIndex ;
 			i = i + 1;
 			challengerData[_iselectedChallengerIndex].challengerstat = challengerStatusData.challengerStat.defeated;
-			_dataSavedevice.saveDataInDevice("challengerData.challengerstat"+ _iselectedChallengerIndex + "", 1 + "");
+			_dataSavedevice.saveDataInDevice("challengerData.challengerstat"+ _iselectedChallengerIndex, "1");
 			if(i < challengerData.Length)
 			{
 				challengerData[i].challengerstat = challengerStatusData.challengerStat.firstTimeWin;
-				_dataSavedevice.saveDataInDevice("challengerData.challengerstat"+ i + "", 2 + "");
+				_dataSavedevice.saveDataInDevice("challengerData.challengerstat"+ i, "2");
 			}
 		}
         // Sent once per device on any call, whether or not the status changed above.

@@ -78,7 +78,7 @@ public class DeuceScreenGUIItemsManager : GUIItemsManager
 	void closeScreen()
 	{
 		_manager = gameObject.GetComponent<DeuceScreenGUIItemsManager>();
-		_manager.onExitCompleteCallBack = new GUIItemsManager.actionComplete(managerExitCallBack);
+		_manager.onExitCompleteCallBack = managerExitCallBack;
 		_manager.State = eGUI_ITEMS_MANAGER_STATE.Exiting;
 
 	}

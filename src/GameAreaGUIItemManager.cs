@@ -28,10 +28,10 @@ public class GameAreaGUIItemManager : GUIItemsManager {
         ExternalInterfaceHandler.Instance.ExternalBackGroundAds = eEXTERNAL_BackGround_FullAds.Deactivate;
         ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Show_Banner_Top_Ads, string.Empty, null);
 
-		playerSet.GetComponent<GUIText>().text = ScoreManager.instance.PlayerWinCount.ToString ();
-		playerScore.GetComponent<GUIText>().text = ScoreManager.instance.ScorePlayer.ToString ();
-		aiSet.GetComponent<GUIText>().text = ScoreManager.instance.AiWinCount.ToString ();
-		aiScore.GetComponent<GUIText>().text = ScoreManager.instance.ScoreAi.ToString ();
+		playerSet.text = ScoreManager.instance.PlayerWinCount.ToString ();
+		playerScore.text = ScoreManager.instance.ScorePlayer.ToString ();
+		aiSet.text = ScoreManager.instance.AiWinCount.ToString ();
+		aiScore.text = ScoreManager.instance.ScoreAi.ToString ();
 
         PlayerImage.GetComponent<GUITexture>().texture = playerScript.instance._tPlayerImage;
         // Picks the portrait by currentAiName. If no entry matches, AiImage keeps its scene
@@ -150,7 +150,7 @@ public class GameAreaGUIItemManager : GUIItemsManager {
     }
 	public void resetPreviousScoreUpdation()
 	{
-		playerScore.GetComponent<GUIText>().text = ScoreManager.instance.ScorePlayer.ToString ();
-		aiScore.GetComponent<GUIText>().text = ScoreManager.instance.ScoreAi.ToString ();
+		playerScore.text = ScoreManager.instance.ScorePlayer.ToString ();
+		aiScore.text = ScoreManager.instance.ScoreAi.ToString ();
 	}
 }

@@ -59,14 +59,14 @@ public class HomeScrenGUIItemsManager : GUIItemsManager
         switch (ExternalInterfaceHandler.Instance.BuildType)
         {
             case eEXTERNAL_Build_Type.Free:
-                ReturnToMenu.gameObject.SetActive(false);
+                ReturnToMenu.SetActive(false);
                 break;
             case eEXTERNAL_Build_Type.FreeWithAlphonso:
-                ReturnToMenu.gameObject.SetActive(false);
+                ReturnToMenu.SetActive(false);
                 break;
             case eEXTERNAL_Build_Type.Premium:
-                RemoveAds.gameObject.SetActive(false);
-                ReturnToMenu.gameObject.SetActive(false);
+                RemoveAds.SetActive(false);
+                ReturnToMenu.SetActive(false);
                 _GoAchievement.GetComponent<MenuItemEntryAnim>()._EndPos.y= 0.18f;
                 _GoAchievementText.GetComponent<MenuItemEntryAnim>()._EndPos.y = 0.18f;
 
@@ -77,12 +77,12 @@ public class HomeScrenGUIItemsManager : GUIItemsManager
                 settingstext.GetComponent<MenuItemEntryAnim>()._EndPos.y = 0.33f;
                 break;
             case eEXTERNAL_Build_Type.Custom:
-                RemoveAds.gameObject.SetActive(false);
+                RemoveAds.SetActive(false);
                 _GoAchievement.SetActive(false);
                 _GoAchievementText.SetActive(false);
-                Shop.gameObject.SetActive(false);
-                StoreText.gameObject.SetActive(false);
-                ReturnToMenu.gameObject.SetActive(false);
+                Shop.SetActive(false);
+                StoreText.SetActive(false);
+                ReturnToMenu.SetActive(false);
 
                 play.GetComponent<MenuItemEntryAnim>()._EndPos.y = 0.54f;
                 playtext.GetComponent<MenuItemEntryAnim>()._EndPos.y = 0.54f;
@@ -90,13 +90,13 @@ public class HomeScrenGUIItemsManager : GUIItemsManager
                 settingstext.GetComponent<MenuItemEntryAnim>()._EndPos.y = 0.32f;
                 break;
             case eEXTERNAL_Build_Type.CustomWithQuit:
-                RemoveAds.gameObject.SetActive(false);
+                RemoveAds.SetActive(false);
                 _GoAchievement.SetActive(false);
                 _GoAchievementText.SetActive(false);
-                Shop.gameObject.SetActive(false);
-                StoreText.gameObject.SetActive(false);
+                Shop.SetActive(false);
+                StoreText.SetActive(false);
                 // Only this edition shows the quit item.
-                ReturnToMenu.gameObject.SetActive(true);
+                ReturnToMenu.SetActive(true);
                 break;
             case eEXTERNAL_Build_Type.CustomWithIAP:
                 Shop.GetComponent<MenuItemEntryAnim>()._EndPos.y = 0.43f;
@@ -105,12 +105,12 @@ public class HomeScrenGUIItemsManager : GUIItemsManager
                 settings.GetComponent<MenuItemEntryAnim>()._EndPos.y = 0.22f;
                 settingstext.GetComponent<MenuItemEntryAnim>()._EndPos.y = 0.22f;
 
-                RemoveAds.gameObject.SetActive(false);
+                RemoveAds.SetActive(false);
                 _GoAchievement.SetActive(false);
                 _GoAchievementText.SetActive(false);
-                Shop.gameObject.SetActive(true);
-                StoreText.gameObject.SetActive(true);
-                ReturnToMenu.gameObject.SetActive(false);
+                Shop.SetActive(true);
+                StoreText.SetActive(true);
+                ReturnToMenu.SetActive(false);
                 break;
         }
     }

@@ -70,7 +70,7 @@ public class InputTextManager : MonoBehaviour {
 		
 		// Pos is given in screen fractions; for example, x of 0.1 on a 1024 wide screen gives
 		// 102.4 pixels. maxLetter caps the length.
-		textFieldValue = GUI.TextField(new Rect(Pos.x*Screen.width,Pos.y*Screen.height,Pos.width*Screen.width,Pos.height*Screen.height), textFieldTemp.ToString (),maxLetter).ToString ();
+		textFieldValue = GUI.TextField(new Rect(Pos.x*Screen.width,Pos.y*Screen.height,Pos.width*Screen.width,Pos.height*Screen.height), textFieldTemp.ToString (),maxLetter);
 		playerScript.instance._sPlayerName = textFieldValue;
 		// Written to device storage on every GUI event, not only when the text changes.
 		DataSaveDevice.instance.saveDataInDevice("PlayerName",playerScript.instance._sPlayerName);

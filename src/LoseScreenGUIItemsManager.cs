@@ -103,7 +103,7 @@ public class LoseScreenGUIItemsManager : GUIItemsManager
     { 
         // Gets this same component. Setting State to Exiting starts its exit animation.
         _manager = gameObject.GetComponent<LoseScreenGUIItemsManager>();
-        _manager.onExitCompleteCallBack = new GUIItemsManager.actionComplete(managerExitCallBack);
+        _manager.onExitCompleteCallBack = managerExitCallBack;
         _manager.State = eGUI_ITEMS_MANAGER_STATE.Exiting;
     }
 
@@ -151,7 +151,7 @@ public class LoseScreenGUIItemsManager : GUIItemsManager
             case eEXTERNAL_Build_Type.CustomWithQuit:
                 break;
             case eEXTERNAL_Build_Type.CustomWithIAP:
-                _GoChangeBat.gameObject.SetActive(true);
+                _GoChangeBat.SetActive(true);
                 break;
         }
     }

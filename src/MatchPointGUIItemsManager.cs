@@ -12,8 +12,8 @@ public class MatchPointGUIItemsManager : GUIItemsManager {
 	void Awake()
 	{
 		SoundManager1.instance._MainScreenManager.DisableInput();
-		EventManager.Pause += new EventManager.GameEvent(Pause);
-		EventManager.Resume += new EventManager.GameEvent(Resume);
+		EventManager.Pause += Pause;
+		EventManager.Resume += Resume;
 		SoundManager1.instance._BDisable = false;
 	}
 	void Start()
@@ -54,8 +54,8 @@ public class MatchPointGUIItemsManager : GUIItemsManager {
 
 	void OnDestroy()
 	{
-		EventManager.Pause -= new EventManager.GameEvent(Pause);
-		EventManager.Resume -= new EventManager.GameEvent(Resume);
+		EventManager.Pause -= Pause;
+		EventManager.Resume -= Resume;
 	}
 
 	void Pause()
@@ -70,7 +70,7 @@ public class MatchPointGUIItemsManager : GUIItemsManager {
 	void closeScreen()
 	{
 		_manager = this.GetComponent<MatchPointGUIItemsManager>();
-		_manager.onExitCompleteCallBack = new actionComplete(managerExitCallBack);
+		_manager.onExitCompleteCallBack = managerExitCallBack;
 		_manager.State = eGUI_ITEMS_MANAGER_STATE.Exiting;
 		
 	}
@@ -80,8 +80,8 @@ public class MatchPointGUIItemsManager : GUIItemsManager {
 		ScoreManager.instance.ballgenerationHandler();
 		// Unsubscribe before Destroy so later Pause or Resume events never reach a destroyed
 		// object; a new delegate with the same target and method removes the earlier one.
-		EventManager.Pause -= new EventManager.GameEvent(Pause);
-		EventManager.Resume -= new EventManager.GameEvent(Resume);
-		UnityEngine.Object.Destroy(gameObject);
+		EventManager.Pause -= Pause;
+		EventManager.Resume -= Resume;
+		Destroy(gameObject);
 	}
 }

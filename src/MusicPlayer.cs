@@ -38,7 +38,7 @@ public class MusicPlayer : MonoBehaviour
 		{
 			if (PlayerPrefs.HasKey(_MuteName))
 			{
-				_Mute = PlayerPrefs.GetInt(_MuteName) == 1 ? true : false;
+				_Mute = PlayerPrefs.GetInt(_MuteName) == 1;
 			}
 			else
 			{

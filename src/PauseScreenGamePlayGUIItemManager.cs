@@ -150,7 +150,7 @@ public class PauseScreenGamePlayGUIItemManager : GUIItemsManager
             case eEXTERNAL_Build_Type.CustomWithQuit:
                 break;
             case eEXTERNAL_Build_Type.CustomWithIAP:
-                _GoChangeBat.gameObject.SetActive(true);
+                _GoChangeBat.SetActive(true);
                 break;
         }
     }

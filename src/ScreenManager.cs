@@ -55,7 +55,7 @@ public class ScreenManager : MonoBehaviour {
 			return;
 		}
 		GUIItemsManager previous = mcurGUIItemsManager;
-		GameObject screen = (GameObject)Instantiate(prefab);
+		GameObject screen = Instantiate(prefab);
 		mcurGUIItemsManager = screen.GetComponent<GUIItemsManager>();
 		if (mcurGUIItemsManager != null)
 		{

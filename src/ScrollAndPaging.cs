@@ -19,7 +19,7 @@ public abstract class ScrollAndPaging : GUIItemsManager {
 		Init();
 		if (_scrollCameraPrefab != null)
 		{
-			mScrollCamera = (GameObject)Instantiate(_scrollCameraPrefab);
+			mScrollCamera = Instantiate(_scrollCameraPrefab);
 		}
 	}
 

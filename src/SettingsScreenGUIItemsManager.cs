@@ -86,13 +86,13 @@ public class SettingsScreenGUIItemsManager : GUIItemsManager
 		// When the mic is on, only the turn-off button shows, and the reverse when it is off.
 		if(micStatus == true)
 		{
-			_OptOutoff.gameObject.SetActive(true);
-			_OptOutOn.gameObject.SetActive(false);
+			_OptOutoff.SetActive(true);
+			_OptOutOn.SetActive(false);
 		}
 		else
 		{
-			_OptOutoff.gameObject.SetActive(false);
-			_OptOutOn.gameObject.SetActive(true);
+			_OptOutoff.SetActive(false);
+			_OptOutOn.SetActive(true);
 		}
 	}
 	

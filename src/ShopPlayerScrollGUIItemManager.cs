@@ -171,7 +171,7 @@ public class ShopPlayerScrollGUIItemManager : ScrollAndPaging {
 					GameManager.instance.scrollCam.SetActive(false);
 					string subManagerToOpen = "BuyMoreCoinsScreen";
 
-					tempObj = Instantiate(SubScreenPrefab) as GameObject;
+					tempObj = Instantiate(SubScreenPrefab);
 					_subScreenManager = tempObj.GetComponent<ScreenManager>();
 					_subScreenManager.subScreenDelegate = delegateFunction;
 					_subScreenManager.defaultScreen = subManagerToOpen;
@@ -223,7 +223,7 @@ public class ShopPlayerScrollGUIItemManager : ScrollAndPaging {
 				GameManager.instance.scrollCam.SetActive(false);
 				string subManagerToOpen = "BuyMoreCoinsScreen";
 				
-				tempObj = Instantiate(SubScreenPrefab) as GameObject;
+				tempObj = Instantiate(SubScreenPrefab);
 				_subScreenManager = tempObj.GetComponent<ScreenManager>();
 				_subScreenManager.subScreenDelegate = delegateFunction;
 				_subScreenManager.defaultScreen = subManagerToOpen;

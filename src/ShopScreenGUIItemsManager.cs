@@ -148,7 +148,7 @@ public class ShopScreenGUIItemsManager : GUIItemsManager {
 						GameManager.instance.scrollCam = GameObject.Find("ScrollCamera(Clone)");
 						GameManager.instance.scrollCam.SetActive(false);
 						string temp="BuyMoreCoinsScreen";
-						tempObj = (GameObject)Instantiate(SubScreenPrefab);
+						tempObj = Instantiate(SubScreenPrefab);
 						_subScreenManager = tempObj.GetComponent<ScreenManager>();
 						_subScreenManager.subScreenDelegate=delegateFunction;
 						_subScreenManager.defaultScreen = temp;
@@ -225,7 +225,7 @@ public class ShopScreenGUIItemsManager : GUIItemsManager {
         createdSubScreen = true;
         if (_SubscreenManagerPrefab != null)
         {
-            GameObject subScrnObj = (GameObject)Instantiate(_SubscreenManagerPrefab);
+            GameObject subScrnObj = Instantiate(_SubscreenManagerPrefab);
             subScreenManager = subScrnObj.GetComponent<ScreenManager>();
         }
     }

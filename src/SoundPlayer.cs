@@ -33,7 +33,7 @@ public class SoundPlayer : MonoBehaviour
 		{
 			if (PlayerPrefs.HasKey(_MuteName))
 			{
-				_Mute = PlayerPrefs.GetInt(_MuteName) == 1 ? true : false;
+				_Mute = PlayerPrefs.GetInt(_MuteName) == 1;
 			}
 			else
 			{

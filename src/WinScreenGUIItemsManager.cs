@@ -33,12 +33,12 @@ public class WinScreenGUIItemsManager : GUIItemsManager {
         // nothing, but the total is still saved.
         if (ChallengerStatus.instance.challengerData[ChallengerStatus.instance._iselectedChallengerIndex].challengerstat == ChallengerStatus.challengerStatusData.challengerStat.firstTimeWin)
         {
-                rewardCoinText.GetComponent<GUIText>().text = ChallengerStatus.instance.challengerData[ChallengerStatus.instance._iselectedChallengerIndex]._iRewardCoinInvincible.ToString();
+                rewardCoinText.text = ChallengerStatus.instance.challengerData[ChallengerStatus.instance._iselectedChallengerIndex]._iRewardCoinInvincible.ToString();
                 playerScript.instance.TotalCoin += ChallengerStatus.instance.challengerData[ChallengerStatus.instance._iselectedChallengerIndex]._iRewardCoinInvincible;
         }
         else if (ChallengerStatus.instance.challengerData[ChallengerStatus.instance._iselectedChallengerIndex].challengerstat == ChallengerStatus.challengerStatusData.challengerStat.defeated)
         {
-                rewardCoinText.GetComponent<GUIText>().text = ChallengerStatus.instance.challengerData[ChallengerStatus.instance._iselectedChallengerIndex]._iRewardCoinDefeted.ToString();
+                rewardCoinText.text = ChallengerStatus.instance.challengerData[ChallengerStatus.instance._iselectedChallengerIndex]._iRewardCoinDefeted.ToString();
                 playerScript.instance.TotalCoin += ChallengerStatus.instance.challengerData[ChallengerStatus.instance._iselectedChallengerIndex]._iRewardCoinDefeted;
         }
 

@@ -77,19 +77,19 @@ public class playerScript : MonoBehaviour {
             {
                 if (Paddle[i].batStatusType == PaddleProperties.batStatus.purchased) {
                     Paddle[i].batStatusType = PaddleProperties.batStatus.purchased;
-                    DataSaveDevice.instance.saveIntDataInDevice("Paddle.batStatusType" + i + "", (int)PaddleProperties.batStatus.purchased);
+                    DataSaveDevice.instance.saveIntDataInDevice("Paddle.batStatusType" + i, (int)PaddleProperties.batStatus.purchased);
 
                 }
                 else if(Paddle[i].batStatusType == PaddleProperties.batStatus.active){
 
                     Paddle[i].batStatusType = PaddleProperties.batStatus.active ;
-                    DataSaveDevice.instance.saveIntDataInDevice("Paddle.batStatusType" + i + "", (int)PaddleProperties.batStatus.active);
+                    DataSaveDevice.instance.saveIntDataInDevice("Paddle.batStatusType" + i, (int)PaddleProperties.batStatus.active);
 
                 }
                 else if (Paddle[i].batStatusType == PaddleProperties.batStatus.locked) {
 
                     Paddle[i].batStatusType = PaddleProperties.batStatus.locked;
-                    DataSaveDevice.instance.saveIntDataInDevice("Paddle.batStatusType" + i + "", (int)PaddleProperties.batStatus.locked);
+                    DataSaveDevice.instance.saveIntDataInDevice("Paddle.batStatusType" + i, (int)PaddleProperties.batStatus.locked);
                 }
             }
 		}else if(_dataSaveDevice.firstTime == 1){
@@ -102,15 +102,15 @@ public class playerScript : MonoBehaviour {
             {
                 
                 // A stored value matching no status leaves the inspector default unchanged.
-                if (DataSaveDevice.instance.getIntDataFromDevice("Paddle.batStatusType" + i + "") == (int)PaddleProperties.batStatus.purchased)
+                if (DataSaveDevice.instance.getIntDataFromDevice("Paddle.batStatusType" + i) == (int)PaddleProperties.batStatus.purchased)
                 {                    
                     Paddle[i].batStatusType = PaddleProperties.batStatus.purchased;
                 }
-                else if (DataSaveDevice.instance.getIntDataFromDevice("Paddle.batStatusType" + i + "") == (int)PaddleProperties.batStatus.active)
+                else if (DataSaveDevice.instance.getIntDataFromDevice("Paddle.batStatusType" + i) == (int)PaddleProperties.batStatus.active)
                 {
                     Paddle[i].batStatusType = PaddleProperties.batStatus.active;
                 }
-                else if (DataSaveDevice.instance.getIntDataFromDevice("Paddle.batStatusType" + i + "") == (int)PaddleProperties.batStatus.locked)
+                else if (DataSaveDevice.instance.getIntDataFromDevice("Paddle.batStatusType" + i) == (int)PaddleProperties.batStatus.locked)
                 {
                     Paddle[i].batStatusType = PaddleProperties.batStatus.locked;
                 }
@@ -187,7 +187,7 @@ public class playerScript : MonoBehaviour {
             else if (Paddle[i].batStatusType != PaddleProperties.batStatus.locked)
             {
                 Paddle[i].batStatusType = PaddleProperties.batStatus.purchased;
-                DataSaveDevice.instance.saveIntDataInDevice("Paddle.batStatusType" + i + "", (int)PaddleProperties.batStatus.purchased);
+                DataSaveDevice.instance.saveIntDataInDevice("Paddle.batStatusType" + i, (int)PaddleProperties.batStatus.purchased);
             }
 
             // Counts owned paddles; when the sixth is reached and the flag is still unset, the

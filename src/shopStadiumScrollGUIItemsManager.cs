@@ -60,7 +60,7 @@ public class shopStadiumScrollGUIItemsManager : ScrollAndPaging {
 									GameManager.instance.scrollCam = GameObject.Find("ScrollCamera(Clone)");
 									GameManager.instance.scrollCam.SetActive(false);
 									string temp="BuyMoreCoinsScreen";
-									tempObj = (GameObject)Instantiate(SubScreenPrefab);
+									tempObj = Instantiate(SubScreenPrefab);
 									_subScreenManager = tempObj.GetComponent<ScreenManager>();
 									_subScreenManager.subScreenDelegate=delegateFunction;
 									_subScreenManager.defaultScreen = temp;
