@@ -62,7 +62,6 @@ public class BallGeneration : MonoBehaviour
         else
         {
             mVGenerationPos = _vaigenerationPos;
-            mVGenerationPos.x = _iaiServeCount % 2 == 0 ? _vaigenerationPos.x : _vaigenerationPos.x;
             // The count is incremented before aiServe reads it, so the first AI serve (count 1)
             // aims at dropBallPositionServePos2 and the second (count 2) at
             // dropBallPositionServePos1.

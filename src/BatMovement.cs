@@ -66,7 +66,6 @@ public class BatMovement : MonoBehaviour {
     public float _fPositionDiffBallPaddle;
     
 
-    Vector3 TestZValue;
     float Test;
 
 	void Start () {
@@ -227,8 +226,7 @@ public class BatMovement : MonoBehaviour {
                 {
                     // Depth past the serve line moves at two thirds of the input offset from Test;
                     // e.g. startPoint.z 0.1 with Test -0.2 gives -1.6 + 0.3 / 1.5 = -1.4.
-                    TestZValue = new Vector3(startPoint.x, startPoint.y, -1.6f + ((-1.6f + startPoint.z - Test) - (-1.6f)) / (1.5f));
-                    startPoint.z = TestZValue.z;
+                    startPoint.z = -1.6f + ((-1.6f + startPoint.z - Test) - (-1.6f)) / (1.5f);
                     bat.position = new Vector3(startPoint.x, _fbatfinalYPos, startPoint.z);
                     
                 }

@@ -44,17 +44,14 @@ public class ChallengerStatus : MonoBehaviour {
 			{
 				if(challengerData[i].challengerstat == challengerStatusData.challengerStat.defeated)
 				{
-					challengerData[i].challengerstat = challengerStatusData.challengerStat.defeated ;
 					_dataSavedevice.saveDataInDevice("challengerData.challengerstat"+ i, "1");
 				}
 				else if(challengerData[i].challengerstat == challengerStatusData.challengerStat.invincible)
 				{
-					challengerData[i].challengerstat = challengerStatusData.challengerStat.invincible;
 					_dataSavedevice.saveDataInDevice("challengerData.challengerstat"+ i, "0");
 				}
 				else if(challengerData[i].challengerstat == challengerStatusData.challengerStat.firstTimeWin)
 				{
-					challengerData[i].challengerstat = challengerStatusData.challengerStat.firstTimeWin;
 					_dataSavedevice.saveDataInDevice("challengerData.challengerstat"+ i, "2");
 				}
 			}
@@ -89,8 +86,7 @@ public class ChallengerStatus : MonoBehaviour {
 		// opens nothing.
 		if(challengerData[_iselectedChallengerIndex].challengerstat == challengerStatusData.challengerStat.firstTimeWin)
 		{
-			int i = _iselectedChallengerIndex ;
-			i = i + 1;
+			int i = _iselectedChallengerIndex + 1;
 			challengerData[_iselectedChallengerIndex].challengerstat = challengerStatusData.challengerStat.defeated;
 			_dataSavedevice.saveDataInDevice("challengerData.challengerstat"+ _iselectedChallengerIndex, "1");
 			if(i < challengerData.Length)

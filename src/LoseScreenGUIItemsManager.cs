@@ -88,8 +88,7 @@ public class LoseScreenGUIItemsManager : GUIItemsManager
             }
             else if (item.name == "ChangePaddleButton")
             {
-                string Screen2 = null;
-                GameManager.instance.loadScreenMainScreenManager("ShopScreen", Screen2);
+                GameManager.instance.loadScreenMainScreenManager("ShopScreen", null);
                 // Records this popup as the caller, so the shop reopens it through
                 // loadScreenPopUpScreenManager when closed.
                 GameManager.instance._sCallingPopUpScreen = "LoseScreen";

@@ -107,10 +107,9 @@ public class MusicPlayer : MonoBehaviour
 	{
 		try
 		{
-			AudioClip lMusicClip = null;
 			// Resources.Load returns null for a missing or non-audio asset, and then nothing
 			// plays.
-			lMusicClip = Resources.Load(pClipName) as AudioClip;
+			AudioClip lMusicClip = Resources.Load(pClipName) as AudioClip;
 			if(lMusicClip != null)
 			{
 				AudioClip[] lArrayClipsOriginal = _BGMusicArray;

@@ -169,12 +169,10 @@ public class ShopPlayerScrollGUIItemManager : ScrollAndPaging {
 					// opens, with its taps routed to delegateFunction.
 					GameManager.instance.scrollCam = GameObject.Find("ScrollCamera(Clone)");
 					GameManager.instance.scrollCam.SetActive(false);
-					string subManagerToOpen = "BuyMoreCoinsScreen";
-
 					tempObj = Instantiate(SubScreenPrefab);
 					_subScreenManager = tempObj.GetComponent<ScreenManager>();
 					_subScreenManager.subScreenDelegate = delegateFunction;
-					_subScreenManager.defaultScreen = subManagerToOpen;
+					_subScreenManager.defaultScreen = "BuyMoreCoinsScreen";
 				}
 			}
 			else if(playerScript.instance.Paddle[i].batStatusType==playerScript.PaddleProperties.batStatus.purchased)
@@ -221,12 +219,10 @@ public class ShopPlayerScrollGUIItemManager : ScrollAndPaging {
 			{
 				GameManager.instance.scrollCam = GameObject.Find("ScrollCamera(Clone)");
 				GameManager.instance.scrollCam.SetActive(false);
-				string subManagerToOpen = "BuyMoreCoinsScreen";
-				
 				tempObj = Instantiate(SubScreenPrefab);
 				_subScreenManager = tempObj.GetComponent<ScreenManager>();
 				_subScreenManager.subScreenDelegate = delegateFunction;
-				_subScreenManager.defaultScreen = subManagerToOpen;
+				_subScreenManager.defaultScreen = "BuyMoreCoinsScreen";
 			}
 		}
 		else if(playerScript.instance.Paddle[i].batStatusType==playerScript.PaddleProperties.batStatus.purchased)

@@ -147,11 +147,10 @@ public class ShopScreenGUIItemsManager : GUIItemsManager {
 						// by the name Unity gives an instantiated clone.
 						GameManager.instance.scrollCam = GameObject.Find("ScrollCamera(Clone)");
 						GameManager.instance.scrollCam.SetActive(false);
-						string temp="BuyMoreCoinsScreen";
 						tempObj = Instantiate(SubScreenPrefab);
 						_subScreenManager = tempObj.GetComponent<ScreenManager>();
 						_subScreenManager.subScreenDelegate=delegateFunction;
-						_subScreenManager.defaultScreen = temp;
+						_subScreenManager.defaultScreen = "BuyMoreCoinsScreen";
 						
 						ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Send_Flurry,"BuyMoreCoins",null);
 					}

@@ -102,9 +102,8 @@ public class SoundPlayer : MonoBehaviour
 	{
 		try
 		{
-			AudioClip lMusicClip = null;
 			// A name that does not load as an AudioClip is ignored silently.
-			lMusicClip = Resources.Load(pClipName) as AudioClip;
+			AudioClip lMusicClip = Resources.Load(pClipName) as AudioClip;
 			if(lMusicClip != null)
 			{
 				AudioClip[] lArrayClipsOriginal = _ArrayClips;

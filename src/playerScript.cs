@@ -76,19 +76,16 @@ public class playerScript : MonoBehaviour {
             for (int i = 0; i < Paddle.Length; i++)
             {
                 if (Paddle[i].batStatusType == PaddleProperties.batStatus.purchased) {
-                    Paddle[i].batStatusType = PaddleProperties.batStatus.purchased;
                     DataSaveDevice.instance.saveIntDataInDevice("Paddle.batStatusType" + i, (int)PaddleProperties.batStatus.purchased);
 
                 }
                 else if(Paddle[i].batStatusType == PaddleProperties.batStatus.active){
 
-                    Paddle[i].batStatusType = PaddleProperties.batStatus.active ;
                     DataSaveDevice.instance.saveIntDataInDevice("Paddle.batStatusType" + i, (int)PaddleProperties.batStatus.active);
 
                 }
                 else if (Paddle[i].batStatusType == PaddleProperties.batStatus.locked) {
 
-                    Paddle[i].batStatusType = PaddleProperties.batStatus.locked;
                     DataSaveDevice.instance.saveIntDataInDevice("Paddle.batStatusType" + i, (int)PaddleProperties.batStatus.locked);
                 }
             }

@@ -59,11 +59,10 @@ public class shopStadiumScrollGUIItemsManager : ScrollAndPaging {
 									
 									GameManager.instance.scrollCam = GameObject.Find("ScrollCamera(Clone)");
 									GameManager.instance.scrollCam.SetActive(false);
-									string temp="BuyMoreCoinsScreen";
 									tempObj = Instantiate(SubScreenPrefab);
 									_subScreenManager = tempObj.GetComponent<ScreenManager>();
 									_subScreenManager.subScreenDelegate=delegateFunction;
-									_subScreenManager.defaultScreen = temp;
+									_subScreenManager.defaultScreen = "BuyMoreCoinsScreen";
 										ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Send_Flurry,"BuyMoreCoins",null);
 									}
 					
