@@ -38,7 +38,7 @@ public class AIController : MonoBehaviour {
     public float _fSpeedToRotateY;
     public float _fSpeedToRotateZ;
     public float _fSpeedToRotateInnitial;
-    int i, j, k, p, miswingCalculation;
+    int i, selectedVariation, k, selectedShot, miswingCalculation;
     public int swingProbabilty;
     public int _iswing;
     float maxXpos, minXpos, maxXpos1, maxXpos2, minXpos1, minXpos2;
@@ -243,8 +243,8 @@ public class AIController : MonoBehaviour {
                     transform.rotation = Quaternion.AngleAxis(-90, Vector3.forward);
                 }
 
-                j = Choose(shotVariationProbability);
-                xtargetPosAI = selectedShotVariation[j];
+                selectedVariation = Choose(shotVariationProbability);
+                xtargetPosAI = selectedShotVariation[selectedVariation];
 
                 if (dropPositionAi.x >= dropPositionBallMin && dropPositionAi.x <= dropPositionBallMax) {
                     // The stamina cost grows with the distance moved. Example: distance 2 with a
@@ -308,26 +308,26 @@ public class AIController : MonoBehaviour {
             mAnim.init(-1);
 
             // Only the first selectedhitPos.Count weights are used, and they are normalised so
-            // they sum to 1. shotSelctionProbability must be at least that long. The chosen p also
-            // indexes selectedhitTime, and later zPositiontarget and throwAngle, so these arrays
-            // must line up.
+            // they sum to 1. shotSelctionProbability must be at least that long. The chosen
+            // selectedShot also indexes selectedhitTime, and later zPositiontarget and throwAngle,
+            // so these arrays must line up.
             int selectedhitposcount = selectedhitPos.Count;
 
-            float[] temp1 = new float[selectedhitposcount];
-            float sum1 = 0;
+            float[] weights = new float[selectedhitposcount];
+            float weightSum = 0;
 
-            for (i = 0;i< temp1.Length; i++) {
-                sum1 += shotSelctionProbability[i];
+            for (i = 0;i< weights.Length; i++) {
+                weightSum += shotSelctionProbability[i];
             }
-            for (i = 0;i< temp1.Length; i++) {
-                temp1[i] = shotSelctionProbability[i] / sum1;
+            for (i = 0;i< weights.Length; i++) {
+                weights[i] = shotSelctionProbability[i] / weightSum;
             }
 
-            p = Choose(temp1);
+            selectedShot = Choose(weights);
             
             dropPositionAi = dropPosition;
-            hitPositionAI = selectedhitPos[p];
-            timeTaken = selectedhitTime[p];
+            hitPositionAI = selectedhitPos[selectedShot];
+            timeTaken = selectedhitTime[selectedShot];
             distance = Vector3.Distance(hitPositionAI, transform.position);
             aiSpeed = 0f;
        
@@ -400,10 +400,10 @@ public class AIController : MonoBehaviour {
 
             BallHandler.instance.playerdirectionCorrectStatus = false;
 
-            // p comes from the last aimovementBall call, so it picks this shot's depth and launch
-            // angle.
-            zPosition = zPositiontarget[p];
-            alphaAngle = throwAngle[p];
+            // selectedShot comes from the last aimovementBall call, so it picks this shot's depth
+            // and launch angle.
+            zPosition = zPositiontarget[selectedShot];
+            alphaAngle = throwAngle[selectedShot];
 
             targetPositionAI = new Vector3(xtargetPosAI, 0f, zPosition);
             horzPositionAI = new Vector3(other.GetComponent<Rigidbody>().position.x, 0f, other.GetComponent<Rigidbody>().position.z);

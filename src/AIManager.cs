@@ -50,30 +50,30 @@ public class AIManager : MonoBehaviour {
             if (ainame.Equals(AI[i].AIname)) {
 
                 ai = Instantiate(aiPrefab, aiPositionGameManager, Quaternion.identity);
-                AIController temp = ai.GetComponent<AIController>();
-                temp.AIName = AI[i].AIname;
-                temp.shotSelctionProbability = AI[i].shotSelectionProbability;
-                temp.serveSpeedCutOff = AI[i].serveSpeedReached;
-                temp.speedCutOff = AI[i].maxReachedSpeed;
-                temp.resetSpeed = AI[i].resetSpeedtoInitialPos;
-                temp.staminaReducingFact = AI[i].staminaReducingFactor;
-                temp.shotVariationProbability = AI[i].shotVariationProbability;
-                temp.zPositiontarget = AI[i].zPositionSelection;
-                temp.throwAngle = AI[i].angleSelection;
-                temp.rotationAngleServe = AI[i].throwAngleServe;
-                temp.pointStamina = AI[i]._fTotalStamina;
+                AIController controller = ai.GetComponent<AIController>();
+                controller.AIName = AI[i].AIname;
+                controller.shotSelctionProbability = AI[i].shotSelectionProbability;
+                controller.serveSpeedCutOff = AI[i].serveSpeedReached;
+                controller.speedCutOff = AI[i].maxReachedSpeed;
+                controller.resetSpeed = AI[i].resetSpeedtoInitialPos;
+                controller.staminaReducingFact = AI[i].staminaReducingFactor;
+                controller.shotVariationProbability = AI[i].shotVariationProbability;
+                controller.zPositiontarget = AI[i].zPositionSelection;
+                controller.throwAngle = AI[i].angleSelection;
+                controller.rotationAngleServe = AI[i].throwAngleServe;
+                controller.pointStamina = AI[i]._fTotalStamina;
                 // Both fields get the same total: pointStamina is drained during rallies, while
                 // _fAiInitialStamina is the reference used to restore stamina between sets.
-                temp._fAiInitialStamina = AI[i]._fTotalStamina;
-                temp.swingProbabilty = AI[i].swingProbability;
-                temp.swingfactor = AI[i].swingMagnitude;
-                temp.swingArray = AI[i].swingprobabilityArray;
+                controller._fAiInitialStamina = AI[i]._fTotalStamina;
+                controller.swingProbabilty = AI[i].swingProbability;
+                controller.swingfactor = AI[i].swingMagnitude;
+                controller.swingArray = AI[i].swingprobabilityArray;
                 // This relies on the prefab's first child having a first child with a Renderer,
                 // which is where the paddle texture goes.
                 ai.transform.GetChild(0).GetChild(0).gameObject.GetComponent<Renderer>().material.mainTexture = AI[i].PaddleTexture;
                 // The profile's arrays are assigned by reference, so the controller and this
                 // profile share the same array objects.
-                temp.AIphoto = AI[i].AIpic;
+                controller.AIphoto = AI[i].AIpic;
 
             }
         }

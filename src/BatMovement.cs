@@ -66,7 +66,7 @@ public class BatMovement : MonoBehaviour {
     public float _fPositionDiffBallPaddle;
     
 
-    float Test;
+    float snapInputZ;
 
 	void Start () {
 		
@@ -201,7 +201,7 @@ public class BatMovement : MonoBehaviour {
 		if (servePaddleflag) {
             bool snappedToServeLine = false;
             // Inside the central band (|x| < 0.75) the paddle snaps onto z = -1.6 and the
-            // requested z is kept in Test for the scaled movement below.
+            // requested z is kept in snapInputZ for the scaled movement below.
             if (startPoint.z >= -1.6f)
             {
 
@@ -210,7 +210,7 @@ public class BatMovement : MonoBehaviour {
 
                     if (transform.position.x > -0.75f)
                     {
-                        Test = startPoint.z;
+                        snapInputZ = startPoint.z;
                         startPoint.z = -1.6f;
                         bat.position = new Vector3(startPoint.x, _fbatfinalYPos, startPoint.z);                        
                         snappedToServeLine = true;
@@ -224,9 +224,10 @@ public class BatMovement : MonoBehaviour {
             {
                 if (startPoint.z > -1.6f && startPoint.z < 0.5f)
                 {
-                    // Depth past the serve line moves at two thirds of the input offset from Test;
-                    // e.g. startPoint.z 0.1 with Test -0.2 gives -1.6 + 0.3 / 1.5 = -1.4.
-                    startPoint.z = -1.6f + ((-1.6f + startPoint.z - Test) - (-1.6f)) / (1.5f);
+                    // Depth past the serve line moves at two thirds of the input offset from
+                    // snapInputZ; e.g. startPoint.z 0.1 with snapInputZ -0.2 gives
+                    // -1.6 + 0.3 / 1.5 = -1.4.
+                    startPoint.z = -1.6f + ((-1.6f + startPoint.z - snapInputZ) - (-1.6f)) / (1.5f);
                     bat.position = new Vector3(startPoint.x, _fbatfinalYPos, startPoint.z);
                     
                 }

@@ -8,8 +8,8 @@ public class DeuceScreenGUIItemsManager : GUIItemsManager
 {
 	private GUIItemsManager _manager;
 	public float _fDelayTime;
-	private bool mbpause;
-	private float startTime;
+	private bool mbTimerRunning;
+	private float elapsedTime;
 	
 	void Awake() 
 	{
@@ -33,8 +33,8 @@ public class DeuceScreenGUIItemsManager : GUIItemsManager
 
 	public override void OnEntryAnimationCompleted()
 	{
-	   startTime = 0;
-	   mbpause = true;
+	   elapsedTime = 0;
+	   mbTimerRunning = true;
 	}
 
 	public override void OnExitAnimationCompleted()
@@ -48,13 +48,13 @@ public class DeuceScreenGUIItemsManager : GUIItemsManager
 		// Counts only after the entry animation and while the component is enabled. Pause disables
 		// it, so paused time is skipped: with _fDelayTime 2, the popup closes after 2 unpaused
 		// seconds.
-		if (mbpause)
+		if (mbTimerRunning)
 		{
-		   startTime += Time.deltaTime;
-			if (startTime >= _fDelayTime)
+		   elapsedTime += Time.deltaTime;
+			if (elapsedTime >= _fDelayTime)
 			{
 				// Cleared first, so closeScreen runs only once.
-				mbpause = false;
+				mbTimerRunning = false;
 				closeScreen();
 			}			
 		}

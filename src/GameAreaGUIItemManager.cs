@@ -90,7 +90,7 @@ public class GameAreaGUIItemManager : GUIItemsManager {
 
     public override void OnEntryAnimationCompleted()
     {
-        doFunction();
+        actOnGameState();
         playerScript.instance.setPaddlePos(1);
     }
 
@@ -98,14 +98,14 @@ public class GameAreaGUIItemManager : GUIItemsManager {
     /// Branches on the state left by the screen that loaded this one. GiveUp does nothing here, but
     /// the score text is refreshed in every case.
     /// </summary>
-    void doFunction()
+    void actOnGameState()
     {
-        TextManager textCreate = gameObject.GetComponent("TextManager") as TextManager;
+        TextManager textManager = gameObject.GetComponent("TextManager") as TextManager;
         switch (GameManager.instance.gameStateType)
 		{
 			case GameManager.gameState.None :
 			BallGeneration.instance.playerBallGeneration();
-			textCreate.isExhibitionText = true;
+			textManager.isExhibitionText = true;
 			break;
 			case GameManager.gameState.Pause :
 				_screenManager.LoadScreen ("PauseScreenGamePlay"); 
@@ -114,11 +114,11 @@ public class GameAreaGUIItemManager : GUIItemsManager {
 			case GameManager.gameState.Reamatch :
 				_screenManager.LoadScreen ("LoseScreen");
 				BallGeneration.instance.playerBallGeneration();
-				textCreate.isExhibitionText = true;
+				textManager.isExhibitionText = true;
 				break;
 			case GameManager.gameState.Resume :
 				GameManager.instance.gameModeState (GameManager.gameState.Resume); 
-				textCreate.isExhibitionText = true;
+				textManager.isExhibitionText = true;
 				break;
 			case GameManager.gameState.GiveUp :
 

@@ -185,7 +185,7 @@ public class HomeScrenGUIItemsManager : GUIItemsManager
 
     public override void OnEntryAnimationCompleted()
     {
-        // Resets the state to None so the match screen's doFunction takes its None branch and
+        // Resets the state to None so the match screen's actOnGameState takes its None branch and
         // starts ball generation.
         GameManager.instance.setGameState(GameManager.gameState.None);
     }

@@ -68,18 +68,18 @@ public class LoseScreenGUIItemsManager : GUIItemsManager
 
                 // The stored ad flag picks the game screen: 1 gives GameAreaScreen and 0 gives
                 // GameAreaScreenAids. Any other value leaves null.
-                string Screen2 = null;
+                string gameScreen = null;
 
                 if (DataSaveDevice.instance.getIntDataFromDevice("isADSRemoved") == 1)
                 {
-                    Screen2 = "GameAreaScreen";
+                    gameScreen = "GameAreaScreen";
                 }
                 else if (DataSaveDevice.instance.getIntDataFromDevice("isADSRemoved") == 0)
                 {
-                    Screen2 = "GameAreaScreenAids";
+                    gameScreen = "GameAreaScreenAids";
                 }
 
-                GameManager.instance.loadScreenMainScreenManager("PlayerVsAIScreen", Screen2);
+                GameManager.instance.loadScreenMainScreenManager("PlayerVsAIScreen", gameScreen);
 
                 GameManager.instance.gameModeState(GameManager.gameState.Reamatch);
                 // Starts the exit animation. The callback destroys this popup once the animation

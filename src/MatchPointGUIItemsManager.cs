@@ -6,8 +6,8 @@ public class MatchPointGUIItemsManager : GUIItemsManager {
 	private GUIItemsManager _manager;
 	public float _fDelayTime;
 	
-	private bool mbpause;
-	private float startTime;
+	private bool mbTimerRunning;
+	private float elapsedTime;
 
 	void Awake()
 	{
@@ -29,8 +29,8 @@ public class MatchPointGUIItemsManager : GUIItemsManager {
 	}
 	public override void OnEntryAnimationCompleted()
 	{
-		startTime = 0f;
-		mbpause = true;
+		elapsedTime = 0f;
+		mbTimerRunning = true;
 	
 	}
 	public override void OnExitAnimationCompleted()
@@ -40,13 +40,13 @@ public class MatchPointGUIItemsManager : GUIItemsManager {
 	}
 	void Update()
 	{
-		if (mbpause)
+		if (mbTimerRunning)
 		{		
-			startTime += Time.deltaTime;
-			if (startTime >=  _fDelayTime)
+			elapsedTime += Time.deltaTime;
+			if (elapsedTime >=  _fDelayTime)
 			{
 				// Clear the flag first so closeScreen runs only once.
-				mbpause = false;
+				mbTimerRunning = false;
 				closeScreen();	
 			}
 		}

@@ -63,40 +63,40 @@ public class PauseScreenGamePlayGUIItemManager : GUIItemsManager
                     BallGeneration.instance.Resume();
                 }
                 
-                string Screen2 = null;
+                string gameScreen = null;
 
                 // The stored ad flag picks the game screen: 1 gives GameAreaScreen and 0 gives
                 // GameAreaScreenAids. Any other value leaves null.
                 if (DataSaveDevice.instance.getIntDataFromDevice("isADSRemoved") == 1)
                 {
-                    Screen2 = "GameAreaScreen";
+                    gameScreen = "GameAreaScreen";
                 }
                 else if (DataSaveDevice.instance.getIntDataFromDevice("isADSRemoved") == 0)
                 {
-                    Screen2 = "GameAreaScreenAids";
+                    gameScreen = "GameAreaScreenAids";
                 }
 
-                _screenManager.LoadScreen(Screen2);
+                _screenManager.LoadScreen(gameScreen);
 
-                // Assigned directly. The match screen's doFunction then sees Resume and makes the
+                // Assigned directly. The match screen's actOnGameState then sees Resume and makes the
                 // gameModeState(Resume) call itself.
                 GameManager.instance.gameStateType = GameManager.gameState.Resume;
             }
             else if (item.name == "RestartButtonGame")
             {
-                string Screen2 = null;
+                string gameScreen = null;
 
                 if (DataSaveDevice.instance.getIntDataFromDevice("isADSRemoved") == 1)
                 {
-                    Screen2 = "GameAreaScreen";
+                    gameScreen = "GameAreaScreen";
                 }
                 else if (DataSaveDevice.instance.getIntDataFromDevice("isADSRemoved") == 0)
                 {
-                    Screen2 = "GameAreaScreenAids";
+                    gameScreen = "GameAreaScreenAids";
                 }
 
                 // PlayerVsAIScreen loads this screen after its 0.5 second wait.
-                _screenManager.userdata = Screen2;
+                _screenManager.userdata = gameScreen;
                 _screenManager.LoadScreen("PlayerVsAIScreen");
 
                 

@@ -7,8 +7,8 @@ public class ScorePopUpGamePlayGUIItemsManager : GUIItemsManager
 	public GUIItemText scoreReciver;
 	private GUIItemsManager _manager;
 	public float _fDelayTime;
-	private bool mbpause;
-	private float startTime;
+	private bool mbTimerRunning;
+	private float elapsedTime;
 	void Awake(){
 		// Input to the main screen stays off from creation until the exit animation ends.
 		SoundManager1.instance._MainScreenManager.DisableInput();
@@ -38,8 +38,8 @@ public class ScorePopUpGamePlayGUIItemsManager : GUIItemsManager
 	/// </summary>
 	public override void OnEntryAnimationCompleted()
 	{
-		startTime=0.0f;
-		mbpause=true;
+		elapsedTime=0.0f;
+		mbTimerRunning=true;
 	}
 	public override void OnExitAnimationCompleted()
 	{
@@ -47,12 +47,12 @@ public class ScorePopUpGamePlayGUIItemsManager : GUIItemsManager
 		SoundManager1.instance._BDisable=true;
 	}
 	void Update(){
-		if(mbpause)
+		if(mbTimerRunning)
 		{
-			startTime+=Time.deltaTime;
-			if(startTime>=_fDelayTime)
+			elapsedTime+=Time.deltaTime;
+			if(elapsedTime>=_fDelayTime)
 			{
-				mbpause=false;
+				mbTimerRunning=false;
 				closeScreen();
 			}
 		}

@@ -5,8 +5,8 @@ public class ServeChangeGUIItemsManager : GUIItemsManager
 
 	private GUIItemsManager _manager;
 	public float _fDelayTime;
-	private bool mbpause;
-	private float startTime;
+	private bool mbTimerRunning;
+	private float elapsedTime;
 	void Awake(){
 		// Input to the main screen stays off until the exit animation completes.
 		SoundManager1.instance._MainScreenManager.DisableInput();
@@ -32,18 +32,18 @@ public class ServeChangeGUIItemsManager : GUIItemsManager
 	/// </summary>
 	public override void OnEntryAnimationCompleted()
 	{
-		startTime=0.0f;
-		mbpause=true;
+		elapsedTime=0.0f;
+		mbTimerRunning=true;
 	}
 
 	void Update(){
-		if(mbpause)
+		if(mbTimerRunning)
 		{
-			startTime+=Time.deltaTime;
-			if(startTime>=_fDelayTime)
+			elapsedTime+=Time.deltaTime;
+			if(elapsedTime>=_fDelayTime)
 			{
 				// Cleared first so closeScreen runs once, not on every later frame.
-				mbpause=false;
+				mbTimerRunning=false;
 				closeScreen();
 			}
 		}

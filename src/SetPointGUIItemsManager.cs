@@ -5,8 +5,8 @@ public class SetPointGUIItemsManager : GUIItemsManager
 	
 	private GUIItemsManager _manager;
 	public float _fDelayTime;
-	private bool mbpause;
-	private float startTime;
+	private bool mbTimerRunning;
+	private float elapsedTime;
 	void Awake(){
 		// Input to the main screen stays off until the exit animation completes.
 		SoundManager1.instance._MainScreenManager.DisableInput();
@@ -29,8 +29,8 @@ public class SetPointGUIItemsManager : GUIItemsManager
 	
 	public override void OnEntryAnimationCompleted()
 	{
-		startTime=0.0f;
-		mbpause=true;
+		elapsedTime=0.0f;
+		mbTimerRunning=true;
 	}
 	public override void OnExitAnimationCompleted()
 	{
@@ -38,13 +38,13 @@ public class SetPointGUIItemsManager : GUIItemsManager
 		SoundManager1.instance._BDisable=true;
 	}
 	void Update(){
-		if(mbpause)
+		if(mbTimerRunning)
 		{
-			startTime+=Time.deltaTime;
-			if(startTime>=_fDelayTime)
+			elapsedTime+=Time.deltaTime;
+			if(elapsedTime>=_fDelayTime)
 			{
 				// Cleared first so the exit is requested only once.
-				mbpause=false;
+				mbTimerRunning=false;
 				closeScreen();
 			}
 		}

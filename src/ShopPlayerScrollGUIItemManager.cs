@@ -4,7 +4,7 @@ public class ShopPlayerScrollGUIItemManager : ScrollAndPaging {
 	
 	public GameObject SubScreenPrefab;
 	public ScreenManager _subScreenManager;
-	public GameObject tempObj;
+	public GameObject coinScreenObj;
 
 	/// <summary>
 	/// Both arrays are indexed by paddle, so each needs at least Paddle.Length entries.
@@ -169,8 +169,8 @@ public class ShopPlayerScrollGUIItemManager : ScrollAndPaging {
 					// opens, with its taps routed to delegateFunction.
 					GameManager.instance.scrollCam = GameObject.Find("ScrollCamera(Clone)");
 					GameManager.instance.scrollCam.SetActive(false);
-					tempObj = Instantiate(SubScreenPrefab);
-					_subScreenManager = tempObj.GetComponent<ScreenManager>();
+					coinScreenObj = Instantiate(SubScreenPrefab);
+					_subScreenManager = coinScreenObj.GetComponent<ScreenManager>();
 					_subScreenManager.subScreenDelegate = delegateFunction;
 					_subScreenManager.defaultScreen = "BuyMoreCoinsScreen";
 				}
@@ -219,8 +219,8 @@ public class ShopPlayerScrollGUIItemManager : ScrollAndPaging {
 			{
 				GameManager.instance.scrollCam = GameObject.Find("ScrollCamera(Clone)");
 				GameManager.instance.scrollCam.SetActive(false);
-				tempObj = Instantiate(SubScreenPrefab);
-				_subScreenManager = tempObj.GetComponent<ScreenManager>();
+				coinScreenObj = Instantiate(SubScreenPrefab);
+				_subScreenManager = coinScreenObj.GetComponent<ScreenManager>();
 				_subScreenManager.subScreenDelegate = delegateFunction;
 				_subScreenManager.defaultScreen = "BuyMoreCoinsScreen";
 			}

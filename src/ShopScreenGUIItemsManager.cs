@@ -18,7 +18,7 @@ public class ShopScreenGUIItemsManager : GUIItemsManager {
 	public GameObject SubScreenPrefab;
 	 
 	 public ScreenManager _subScreenManager;
-	 public GameObject tempObj;
+	 public GameObject coinScreenObj;
 	
 	public GameObject moreCoinButton;
 	
@@ -147,8 +147,8 @@ public class ShopScreenGUIItemsManager : GUIItemsManager {
 						// by the name Unity gives an instantiated clone.
 						GameManager.instance.scrollCam = GameObject.Find("ScrollCamera(Clone)");
 						GameManager.instance.scrollCam.SetActive(false);
-						tempObj = Instantiate(SubScreenPrefab);
-						_subScreenManager = tempObj.GetComponent<ScreenManager>();
+						coinScreenObj = Instantiate(SubScreenPrefab);
+						_subScreenManager = coinScreenObj.GetComponent<ScreenManager>();
 						_subScreenManager.subScreenDelegate=delegateFunction;
 						_subScreenManager.defaultScreen = "BuyMoreCoinsScreen";
 						

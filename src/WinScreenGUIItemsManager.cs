@@ -78,18 +78,18 @@ public class WinScreenGUIItemsManager : GUIItemsManager {
 				}
 				else if(item.name=="RestartButtonGame"){
 					// Retry picks the game area screen from the stored isADSRemoved flag: 1 gives
-					// GameAreaScreen and 0 gives GameAreaScreenAids. Any other value leaves temp
-					// null.
-					string temp=null;
+					// GameAreaScreen and 0 gives GameAreaScreenAids. Any other value leaves
+					// gameScreen null.
+					string gameScreen=null;
 						if(DataSaveDevice.instance.getIntDataFromDevice("isADSRemoved")==1){
-							 temp ="GameAreaScreen";
+							 gameScreen ="GameAreaScreen";
 						}
 						else if(DataSaveDevice.instance.getIntDataFromDevice("isADSRemoved")==0){
-							temp ="GameAreaScreenAids";
+							gameScreen ="GameAreaScreenAids";
 						}
 						
 			
-					GameManager.instance.loadScreenMainScreenManager("PlayerVsAIScreen",temp);
+					GameManager.instance.loadScreenMainScreenManager("PlayerVsAIScreen",gameScreen);
 					
 					InitiateAutoCloseScreen();
 					GameManager.instance.gameModeState(GameManager.gameState.Reamatch);

@@ -6,8 +6,8 @@ public class faultScreenGUIItemsManager : GUIItemsManager
 
 	private GUIItemsManager _manager;
 	public float _fDelayTime;
-	private bool mbpause;
-	private float startTime;
+	private bool mbTimerRunning;
+	private float elapsedTime;
 	
 	/// <summary>
 	/// Unlike the other pop-ups, this one subscribes in Start and never turns off input to the main
@@ -29,18 +29,18 @@ public class faultScreenGUIItemsManager : GUIItemsManager
 
 	public override void OnEntryAnimationCompleted()
 	{
-		startTime=0.0f;
-		mbpause=true;
+		elapsedTime=0.0f;
+		mbTimerRunning=true;
 	}
 
 	void Update(){
-		if(mbpause)
+		if(mbTimerRunning)
 		{
-			startTime+=Time.deltaTime;
-			if(startTime>=_fDelayTime)
+			elapsedTime+=Time.deltaTime;
+			if(elapsedTime>=_fDelayTime)
 			{
 				// Cleared first so the exit is requested only once.
-				mbpause=false;
+				mbTimerRunning=false;
 				closeScreen();
 			}
 		}

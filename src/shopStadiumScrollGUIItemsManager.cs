@@ -9,7 +9,7 @@ public class shopStadiumScrollGUIItemsManager : ScrollAndPaging {
 	 public GameObject SubScreenPrefab;
 	 
 	 public ScreenManager _subScreenManager;
-	 public GameObject tempObj;
+	 public GameObject coinScreenObj;
 	 public GUIText _stadium2txt;
 	 
 	 public GameObject BuyButtonStadium2;
@@ -59,8 +59,8 @@ public class shopStadiumScrollGUIItemsManager : ScrollAndPaging {
 									
 									GameManager.instance.scrollCam = GameObject.Find("ScrollCamera(Clone)");
 									GameManager.instance.scrollCam.SetActive(false);
-									tempObj = Instantiate(SubScreenPrefab);
-									_subScreenManager = tempObj.GetComponent<ScreenManager>();
+									coinScreenObj = Instantiate(SubScreenPrefab);
+									_subScreenManager = coinScreenObj.GetComponent<ScreenManager>();
 									_subScreenManager.subScreenDelegate=delegateFunction;
 									_subScreenManager.defaultScreen = "BuyMoreCoinsScreen";
 										ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Send_Flurry,"BuyMoreCoins",null);
