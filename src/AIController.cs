@@ -175,7 +175,7 @@ public class AIController : MonoBehaviour {
 
         ballInSceneServe.GetComponent<Rigidbody>().velocity = velocityDir * speedValueAI;
         // The ball is then handed to the player side to return.
-        BatMovement.instance.AssignBall(ballInSceneServe.gameObject);
+        BatMovement.instance.AssignBall(ballInSceneServe);
 
         SoundManager.Instance.PlaySFX("player hit normal shot ");
     }
@@ -189,7 +189,7 @@ public class AIController : MonoBehaviour {
                 if (transform.position.x <= dropPosition.x) {
                     transform.rotation = Quaternion.AngleAxis(-90, Vector3.forward);
                 }
-                BatAnimationController mAnim = transform.gameObject.AddComponent<BatAnimationController>();
+                BatAnimationController mAnim = gameObject.AddComponent<BatAnimationController>();
                 mAnim.init(-1);  
 
                 triggerflag = false;
@@ -304,7 +304,7 @@ public class AIController : MonoBehaviour {
             if (transform.position.x <= dropPosition.x) {
                 transform.rotation = Quaternion.AngleAxis(-90, Vector3.forward);
             }
-            BatAnimationController mAnim = transform.gameObject.AddComponent<BatAnimationController>();
+            BatAnimationController mAnim = gameObject.AddComponent<BatAnimationController>();
             mAnim.init(-1);
 
             // Only the first selectedhitPos.Count weights are used, and they are normalised so

@@ -133,7 +133,7 @@ namespace UnityEngine
             Frames(1 + SettleFrames);
         }
 
-        static readonly Rect ScreenRect = new Rect(0, 0, 960, 640);
+        static readonly Rect ScreenRect = new Rect(0, 0, Screen.width, Screen.height);
 
         static IEnumerable<GUIElement> VisibleItems() =>
             Engine.LiveObjects().Where(g => g.activeInHierarchy)
